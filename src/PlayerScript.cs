@@ -12,9 +12,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using UnityEngine.UI;
-using UnityStandardAssets.ImageEffects;
 using UnityEngine.SceneManagement;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Implements the Appodeal listener interfaces. The callbacks at the end switch the game to its

@@ -1,0 +1,24 @@
+/*
+ * An aim target met by the player's probe bullet: its world position and its distance from the
+ * player. FindAimForShoot keeps the nearest; a distance of 0 means no target.
+ */
+using UnityEngine;
+
+public class AimDistance {
+
+	public Vector3 position3d;
+	public float distance;
+	// both callers pass false: the target is alive and shown with its high mesh
+	public bool isDead;
+	public bool isNowLowPoly;
+
+	public AimDistance () {
+	}
+
+	public AimDistance (Vector3 position3d, float distance, bool isDead, bool isNowLowPoly) {
+		this.position3d = position3d;
+		this.distance = distance;
+		this.isDead = isDead;
+		this.isNowLowPoly = isNowLowPoly;
+	}
+}
