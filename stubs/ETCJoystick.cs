@@ -15,8 +15,8 @@ public class ETCAxis
 /// While enabled, activated and held, each frame it reports the stick to its onMove listeners and
 /// then moves the axes' direct transforms: in turn-and-move mode axisX's transform turns to the
 /// stick direction (atan2(x, y) in degrees plus tmAdditionnalRotation, about y) and walks forward
-/// at tmSpeed × stick length; otherwise axisX's transform steps sideways by x and axisY's forward
-/// by y, at tmSpeed. Switching activated off lets go of the stick.
+/// at tmSpeed (the game sets tmSpeed from the stick length); otherwise axisX's transform steps
+/// sideways by x and axisY's forward by y, at tmSpeed. Switching activated off lets go of the stick.
 /// </summary>
 public class ETCJoystick : MonoBehaviour
 {
@@ -88,7 +88,7 @@ public class ETCJoystick : MonoBehaviour
 			if (t == null || stick.magnitude == 0f)
 				return;
 			t.rotation = Quaternion.Euler(0f, Mathf.Atan2(stick.x, stick.y) * Mathf.Rad2Deg + tmAdditionnalRotation, 0f);
-			t.position += t.forward * (step * stick.magnitude);
+			t.position += t.forward * step;
 		}
 		else
 		{
