@@ -17,8 +17,13 @@ public class LangYesNoMenuScript : MonoBehaviour {
 
 	public void SetText () {
 		int lang = GameControllerScript._currentLang;
-		questionText.text = question [lang];
+		questionText.text = Question () [lang];
 		yesText.text = yes [lang];
 		noText.text = no [lang];
+	}
+
+	// The offer canvases ask their own question
+	protected virtual string[] Question () {
+		return question;
 	}
 }

@@ -99,15 +99,5 @@ namespace AppodealAds.Unity.Api
 			}
 			return type != 0;
 		}
-
-		/// <summary>Forgets the initialised types and listeners (EngineHost.Reset).</summary>
-		internal static void Reset()
-		{
-			initialised = 0;
-			interstitial = null;
-			skippable = null;
-			rewarded = null;
-			nonSkippable = null;
-		}
 	}
 }

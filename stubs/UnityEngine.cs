@@ -184,8 +184,6 @@ namespace UnityEngine
 		public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
 	}
 
-	public enum Space { World, Self }
-
 	/// <summary>Position and rotation of an object, relative to its parent. World values compose
 	/// the parents' rotation and translation; the scale is stored but plays no part in the maths.
 	/// Enumerating a transform gives its children in order.</summary>
@@ -201,7 +199,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get => localPos; set => localPos = value; }
 		public Quaternion localRotation { get => localRot; set => localRot = value.Normalized(); }
 		public Vector3 localScale { get; set; } = Vector3.one;
-		public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
 
 		public Vector3 position
 		{
@@ -261,9 +258,6 @@ namespace UnityEngine
 		/// <summary>Turns about the object's own axes (degrees).</summary>
 		public void Rotate(float xAngle, float yAngle, float zAngle) => localRotation = localRot * Quaternion.Euler(xAngle, yAngle, zAngle);
 		public void Rotate(Vector3 eulers) => Rotate(eulers.x, eulers.y, eulers.z);
-
-		public void Translate(Vector3 translation, Space relativeTo = Space.Self) =>
-			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
 
 		public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
 		public Vector3 TransformPoint(Vector3 point) => position + rotation * point;
@@ -557,9 +551,6 @@ namespace UnityEngine
 			ExceptionCount = 0;
 			LastException = null;
 			Random.InitState(Random.DefaultSeed);
-			AppodealAds.Unity.Api.Appodeal.Reset();
-			UnityStandardAssets.Vehicles.Car.CarController._CanDriveFuel = true;
-			UnityStandardAssets.Vehicles.Car.CarController.CurrentCarSpeed = 0f;
 		}
 
 		internal static void Register(GameObject go) => objects.Add(go);
