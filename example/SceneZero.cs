@@ -549,6 +549,7 @@ public static class SceneZero
 		GameObject figure = Obj("UrbanPolice", house, 0, 0, 3);
 		figure.AddComponent<Animator>();
 		UrbanPoliceScript urban = figure.AddComponent<UrbanPoliceScript>();
+		urban.anim = figure.GetComponent<Animator>();
 		urban.briefCase = Obj("Briefcase", figure, 0.3f, 0.6f, 0);
 		urban.baseballBat = Obj("Bat", figure, 0.3f, 1, 0.3f);
 		urban.pistol = Obj("Pistol", figure, 0.3f, 1.2f, 0.4f);

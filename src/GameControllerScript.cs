@@ -1089,13 +1089,13 @@ public class GameControllerScript : MonoBehaviour {
 
         yield return new WaitForSeconds(2.5f);
 
+        canvasMessage.SetActive(true);
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
         txtMess1.text = string.Empty;
         txtMess.text = string.Empty;
 
-        canvasMessage.SetActive(true);
         pS.StopAllAudio();
 
         yield return new WaitForSeconds(0.25f);
@@ -2883,13 +2883,13 @@ public class GameControllerScript : MonoBehaviour {
 
         yield return new WaitForSeconds(2.5f);
 
+        canvasMessage.SetActive(true);
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
         txtMess1.text = string.Empty;
         txtMess.text = string.Empty;
 
-        canvasMessage.SetActive(true);
         pS.StopAllAudio();
 
         yield return new WaitForSeconds(0.25f);
@@ -3598,13 +3598,13 @@ public class GameControllerScript : MonoBehaviour {
 
         yield return new WaitForSeconds(2.5f);
 
+        canvasMessage.SetActive(true);
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
         txtMess1.text = string.Empty;
         txtMess.text = string.Empty;
 
-        canvasMessage.SetActive(true);
         pS.StopAllAudio();
 
         yield return new WaitForSeconds(0.25f);
@@ -4143,13 +4143,13 @@ public class GameControllerScript : MonoBehaviour {
 
         yield return new WaitForSeconds(2.5f);
 
+        canvasMessage.SetActive(true);
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
         txtMess1.text = string.Empty;
         txtMess.text = string.Empty;
 
-        canvasMessage.SetActive(true);
         pS.StopAllAudio();
 
         yield return new WaitForSeconds(0.25f);
@@ -4692,13 +4692,13 @@ public class GameControllerScript : MonoBehaviour {
 
         yield return new WaitForSeconds(1.5f);
 
+        canvasMessage.SetActive(true);
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
         txtMess1.text = string.Empty;
         txtMess.text = string.Empty;
 
-        canvasMessage.SetActive(true);
         pS.StopAllAudio();
 
         yield return new WaitForSeconds(0.25f);
