@@ -49,10 +49,20 @@ public static class Host
 				EngineHost.Frame();
 				break;
 			case "stick":
-				Find(w[1]).GetComponent<ETCJoystick>().Hold(Number(w[2]), Number(w[3]));
-				break;
 			case "release":
-				Find(w[1]).GetComponent<ETCJoystick>().Release();
+				ETCJoystick stick = Find(w[1]) != null ? Find(w[1]).GetComponent<ETCJoystick>() : null;
+				if (stick == null)
+				{
+					return "no joystick " + w[1] + "\n";
+				}
+				if (w[0] == "stick")
+				{
+					stick.Hold(Number(w[2]), Number(w[3]));
+				}
+				else
+				{
+					stick.Release();
+				}
 				break;
 			case "wait":
 				EngineHost.Run(Number(w[1]));

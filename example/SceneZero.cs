@@ -206,8 +206,11 @@ public static class SceneZero
 		ps.joystickShootScript.axisX.directTransform = player.transform;
 		ps.joystickShootScript.axisY.directTransform = player.transform;
 		ps.joystickCarScript = Obj("JoystickCar", controls).AddComponent<ETCJoystick>();
-		ps.joystickCarScript.followDistance = 6f;
-		ps.joystickCarScript.followHeight = 3f;
+		foreach (ETCJoystick joystick in controls.GetComponentsInChildren<ETCJoystick>())
+		{
+			joystick.followDistance = 7f;
+			joystick.followHeight = 3f;
+		}
 		ps.gameCanvas = gameRect;
 
 		// ---- the player
@@ -240,16 +243,17 @@ public static class SceneZero
 		ps.rifleMuzzle = Obj("RifleMuzzle", ps.rifle, 0, 0, 0.6f);
 		ps.machineGun = Obj("MachineGun", player, 0.3f, 1.2f, 0.4f);
 		ps.machineGunMuzzle = Obj("MachineGunMuzzle", ps.machineGun, 0, 0, 0.6f);
-		// The shot: a trigger reaching 30 units ahead, shown only while aiming or firing.
+		// The shot: a body of its own reaching 30 units ahead, shown only while aiming or firing.
 		ps.bullet = Obj("Bullet", player, 0, 1, 0, "BulletPlayer");
 		SphereCollider shot = Trigger<SphereCollider>(ps.bullet);
 		shot.radius = 15f;
-		shot.center = new Vector3(0, 0, 15f);
+		shot.center = new Vector3(0, 0, 16.5f);
+		ps.bullet.AddComponent<Rigidbody>().isKinematic = true;
 		ps.bulletPosition = Obj("BulletPosition", player, 0, 1.2f, 0.6f);
 		ps.briefcase = Obj("Briefcase", player, 0.3f, 0.6f, 0);
 		ps.cameraPoint = Obj("CameraPoint", player, 0, 2, 0).transform;
-		GameObject mainCamera = Obj("MainCamera", ps.cameraPoint.gameObject, 0, 3, -7);
-		mainCamera.transform.LookAt(player.transform.position + new Vector3(0, 1, 10));
+		GameObject mainCamera = Obj("MainCamera", null, 30, 5, 43);
+		mainCamera.transform.LookAt(ps.cameraPoint);
 		ps.mainCamera = mainCamera.AddComponent<Camera>();
 		ArrowDoorScript arrow = mainCamera.AddComponent<ArrowDoorScript>();
 		ps.radarCarCamera = Obj("RadarCarCamera", player, 0, 40, 0);
@@ -315,7 +319,13 @@ public static class SceneZero
 		GameObject missions = Obj("Missions", city);
 		Obj("TargetRadarPoint", missions, 60, 0, 60);
 		Obj("WaypointTargetObject", missions, 35, 3, 45);
-		Obj("CarRadarPoint", city).AddComponent<CameraCarTokenScript>();
+		GameObject carToken = Obj("CarRadarPoint", city);
+		carToken.AddComponent<CameraCarTokenScript>();
+		foreach (ETCJoystick joystick in controls.GetComponentsInChildren<ETCJoystick>())
+		{
+			joystick.cameraTransform = mainCamera.transform;
+			joystick.cameraLookAt = joystick == ps.joystickCarScript ? carToken.transform : ps.cameraPoint;
+		}
 		GameObject[] doors = new GameObject[36];
 		for (int i = 1; i <= doors.Length; i++)
 		{
@@ -461,7 +471,9 @@ public static class SceneZero
 			CapsuleCollider hull = drive.AddComponent<CapsuleCollider>();
 			hull.radius = 1f;
 			hull.height = 4f;
-			Obj("Driver", drive, -0.5f, 0.5f, 0).AddComponent<DriverScript>();
+			GameObject driveDriver = Obj("Driver", drive, -0.5f, 0.5f, 0);
+			driveDriver.AddComponent<DriverScript>();
+			driveDriver.AddComponent<Animator>();
 			carPlayer.door = Obj("Door", drive, -1, 0.5f, 0.5f, null, false);
 			cs.carMeshNav = cs.highPolyMesh.transform.GetChild(0).gameObject;
 			cs.carMesh1Nav = Mesh("MeshDamaged1", cs.highPolyMesh, false);

@@ -2067,7 +2067,7 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 			_CarGangedForDrive.GetComponent<Rigidbody> ().drag *= 10;
 			yield return new WaitForSeconds (0.3f);
 			_CarGangedForDrive.GetComponent<Rigidbody> ().drag *= 5000;
-		} else if(UnityStandardAssets.Vehicles.Car.CarController.CurrentCarSpeed < 50) {
+		} else {
 			_CarGangedForDrive.GetComponent<Rigidbody> ().drag *= 2;
 			yield return new WaitForSeconds (0.3f);
 			_CarGangedForDrive.GetComponent<Rigidbody> ().drag *= 3;

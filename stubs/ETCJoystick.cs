@@ -40,8 +40,12 @@ public class ETCJoystick : MonoBehaviour
 	public float tmAdditionnalRotation;
 	public bool isTurnAndMove;
 	public bool enableWallDetection;
+	/// <summary>Camera follow: while the joystick is enabled, cameraTransform stays followDistance
+	/// behind and followHeight above cameraLookAt, looking at it (both set by the scene).</summary>
 	public float followDistance;
 	public float followHeight;
+	public Transform cameraTransform;
+	public Transform cameraLookAt;
 
 	bool isActivated = true;
 
@@ -77,6 +81,12 @@ public class ETCJoystick : MonoBehaviour
 
 	void Update()
 	{
+		if (cameraTransform != null && cameraLookAt != null)
+		{
+			Vector3 back = Quaternion.Euler(0f, cameraLookAt.eulerAngles.y, 0f) * Vector3.forward * followDistance;
+			cameraTransform.position = cameraLookAt.position - back + Vector3.up * followHeight;
+			cameraTransform.LookAt(cameraLookAt);
+		}
 		if (!activated || !isOnDrag)
 			return;
 		Vector2 stick = axisValue;
