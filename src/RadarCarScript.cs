@@ -16,33 +16,10 @@ public class RadarCarScript : MonoBehaviour {
 	private float scaleRadar = 0.1f;
 
 	public void createRadarObjects () {
-		foreach (GameObject blip in radarObjects) {
-			Destroy (blip);
-		}
-		radarTargets.Clear ();
-		radarObjects.Clear ();
-		foreach (GameObject target in trackedObjects) {
-			if (target != null) {
-				GameObject blip = new GameObject ("RadarCarBlip");
-				blip.transform.parent = transform;
-				radarTargets.Add (target);
-				radarObjects.Add (blip);
-			}
-		}
+		RadarScript.CreateBlips (transform, trackedObjects, radarTargets, radarObjects);
 	}
 
 	void Update () {
-		for (int i = radarObjects.Count - 1; i >= 0; i--) {
-			// The car is gone
-			if (radarTargets [i] == null) {
-				Destroy (radarObjects [i]);
-				radarTargets.RemoveAt (i);
-				radarObjects.RemoveAt (i);
-			} else {
-				Vector3 offset = radarTargets [i].transform.position - transform.position;
-				radarObjects [i].transform.position = transform.position + new Vector3 (offset.x, 0f, offset.z) * scaleRadar;
-				radarObjects [i].SetActive (_IsShown && radarTargets [i].activeInHierarchy);
-			}
-		}
+		RadarScript.PlaceBlips (transform, transform, scaleRadar, _IsShown, radarTargets, radarObjects);
 	}
 }

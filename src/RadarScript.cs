@@ -19,32 +19,41 @@ public class RadarScript : MonoBehaviour {
 	}
 
 	public void createRadarObjects () {
-		foreach (GameObject blip in radarObjects) {
+		CreateBlips (transform, trackedObjects, radarTargets, radarObjects);
+	}
+
+	void Update () {
+		PlaceBlips (transform, player, scaleRadar, true, radarTargets, radarObjects);
+	}
+
+	// One blip under the radar for each tracked object that exists
+	public static void CreateBlips (Transform radar, List<GameObject> tracked, List<GameObject> targets, List<GameObject> blips) {
+		foreach (GameObject blip in blips) {
 			Destroy (blip);
 		}
-		radarTargets.Clear ();
-		radarObjects.Clear ();
-		foreach (GameObject target in trackedObjects) {
+		targets.Clear ();
+		blips.Clear ();
+		foreach (GameObject target in tracked) {
 			if (target != null) {
 				GameObject blip = new GameObject ("RadarBlip");
-				blip.transform.parent = transform;
-				radarTargets.Add (target);
-				radarObjects.Add (blip);
+				blip.transform.parent = radar;
+				targets.Add (target);
+				blips.Add (blip);
 			}
 		}
 	}
 
-	void Update () {
-		for (int i = radarObjects.Count - 1; i >= 0; i--) {
-			// The object is gone
-			if (radarTargets [i] == null) {
-				Destroy (radarObjects [i]);
-				radarTargets.RemoveAt (i);
-				radarObjects.RemoveAt (i);
+	// Each blip at its object's offset from the player, scaled; hidden while the object is, gone with it
+	public static void PlaceBlips (Transform radar, Transform player, float scale, bool shown, List<GameObject> targets, List<GameObject> blips) {
+		for (int i = blips.Count - 1; i >= 0; i--) {
+			if (targets [i] == null) {
+				Destroy (blips [i]);
+				targets.RemoveAt (i);
+				blips.RemoveAt (i);
 			} else {
-				Vector3 offset = radarTargets [i].transform.position - player.position;
-				radarObjects [i].transform.position = transform.position + new Vector3 (offset.x, 0f, offset.z) * scaleRadar;
-				radarObjects [i].SetActive (radarTargets [i].activeInHierarchy);
+				Vector3 offset = targets [i].transform.position - player.position;
+				blips [i].transform.position = radar.position + new Vector3 (offset.x, 0f, offset.z) * scale;
+				blips [i].SetActive (shown && targets [i].activeInHierarchy);
 			}
 		}
 	}

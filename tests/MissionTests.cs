@@ -109,8 +109,8 @@ public class MissionTests
 		Transform player = Scene.Find("MainPlayer").transform;
 		player.position = car.transform.position + new Vector3(6, 0, 0);
 
-		Assert.True(Scene.RunUntil(() => player.Cast<Transform>().Any(c => c.name == "RadarCarBlip" && c.gameObject.activeSelf), 2f));
-		Transform blip = player.Cast<Transform>().First(c => c.name == "RadarCarBlip");
+		Assert.True(Scene.RunUntil(() => player.Cast<Transform>().Any(c => c.name == "RadarBlip" && c.gameObject.activeSelf), 2f));
+		Transform blip = player.Cast<Transform>().First(c => c.name == "RadarBlip");
 		Assert.True(blip.position.x < player.position.x);
 	}
 
