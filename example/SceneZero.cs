@@ -188,8 +188,7 @@ public static class SceneZero
 		ps.iconShoot = Icon(canvasGame, "IconShoot");
 		ps.pistolAim = Icon(canvasGame, "PistolAim");
 		ps.pistolAim.AddComponent<RectTransform>();
-		ps.textImageMessageHelp = Icon(canvasGame, "HelpMessage");
-		Label(ps.textImageMessageHelp, "HelpText");
+		ps.textImageMessageHelp = Label(canvasGame, "HelpMessage").gameObject;
 		ps._CarFuelSlider = Obj("Fuel", canvasGame);
 		ps._CarFuelSlider.AddComponent<Slider>();
 		ps.carSppedText = Label(canvasGame, "CarSpeed").gameObject;

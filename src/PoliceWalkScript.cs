@@ -97,7 +97,8 @@ public class PoliceWalkScript : MonoBehaviour {
 	}
 
 	void OnTriggerEnter (Collider other) {
-		if (isDead) {
+		// Switched off, a police pedestrian walks and is hit as a WalkinPersonScript
+		if (isDead || !enabled) {
 			return;
 		}
 		if (other.gameObject.tag == "Player" && PlayerScript._IsJabStrikeShootNow && other.ToString().Contains("SphereCollider")) {
