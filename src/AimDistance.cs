@@ -8,17 +8,13 @@ public class AimDistance {
 
 	public Vector3 position3d;
 	public float distance;
-	// both callers pass false: the target is alive and shown with its high mesh
-	public bool isDead;
-	public bool isNowLowPoly;
 
 	public AimDistance () {
 	}
 
+	// Both callers pass false, false: the target is alive and shown with its high mesh
 	public AimDistance (Vector3 position3d, float distance, bool isDead, bool isNowLowPoly) {
 		this.position3d = position3d;
 		this.distance = distance;
-		this.isDead = isDead;
-		this.isNowLowPoly = isNowLowPoly;
 	}
 }

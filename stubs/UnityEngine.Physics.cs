@@ -233,7 +233,6 @@ namespace UnityEngine
 
 		public float speed { get; set; } = 3.5f;
 		public float acceleration { get; set; } = 8f;
-		public float angularSpeed { get; set; } = 120f;
 		public float stoppingDistance { get; set; }
 		public bool isStopped { get; set; }
 		public bool pathPending => false;

@@ -37,9 +37,8 @@ namespace UnityEngine
 		public override int GetHashCode() => base.GetHashCode();
 
 		/// <summary>Removes the object (a game object with its children, or one component) at the
-		/// end of the frame, or after t seconds of game time.</summary>
+		/// end of the frame.</summary>
 		public static void Destroy(Object obj) => EngineHost.Destroy(obj, 0f);
-		public static void Destroy(Object obj, float t) => EngineHost.Destroy(obj, t);
 	}
 
 	public sealed class GameObject : Object
