@@ -209,6 +209,7 @@ public static class SceneZero
 		{
 			joystick.followDistance = 7f;
 			joystick.followHeight = 3f;
+			joystick.enableWallDetection = true;
 		}
 		ps.gameCanvas = gameRect;
 

@@ -411,7 +411,7 @@ public class CarScript : MonoBehaviour {
 								isNowLowPoly  = false;
 							}
 						}
-						else if (!isNowLowPoly || !highPolyMesh.activeSelf)
+						else if (!isNowLowPoly)
 						{
 							
 							lowPolyMesh.SetActive(true);
@@ -922,7 +922,7 @@ public class CarScript : MonoBehaviour {
 	}
 	/// <summary>
 	/// Damages the car the player drives via _CarGangedNav, not necessarily this one. The camera
-	/// follow distance and height grow by 1.5 for about 0.5 s, then shrink back.
+	/// follow distance and height grow by 1.5 for about 0.5 s, with wall detection off, then shrink back.
 	/// </summary>
 	public IEnumerator SetDamageByOtherCar (Collider other, int damage, bool isFromBack, bool needImpuls)
 	{	
@@ -957,7 +957,7 @@ public class CarScript : MonoBehaviour {
 			yield return new WaitForSeconds(0.5f);
 			playerS.joystickCarScript.followDistance = playerS.joystickCarScript.followDistance / 1.5f;
 			playerS.joystickCarScript.followHeight = playerS.joystickCarScript.followHeight / 1.5f;
-			playerS.joystickCarScript.enableWallDetection = false;
+			playerS.joystickCarScript.enableWallDetection = true;
 		}
 		// If the driven car is wrecked while the player still controls it, SitInCar runs and the
 		// explosion sound plays.
@@ -1049,7 +1049,8 @@ public class CarScript : MonoBehaviour {
 	/// <summary>
 	/// Respawns the car on a line, starting one point before the first point within
 	/// distanceStartVisibleMesh of the player. For points 0 to 7 with index 3 first in range, it
-	/// starts at 2; with none in range, currentPoint keeps its old value.
+	/// starts at 2; with none in range, currentPoint keeps its old value, or the last point when it is
+	/// past this line's end.
 	/// </summary>
 	public void SetCarOnRoadLine (RoadLineScript roadLineScript, RoadLineScript nextRoadLineScript)
 	{
@@ -1091,6 +1092,7 @@ public class CarScript : MonoBehaviour {
 			}
 			else 
 			{
+				currentPoint = points.GetLength(0) - 1;
 				this.transform.position = points[points.GetLength(0) - 1].position;
 			}
 			nav.enabled                       = true;

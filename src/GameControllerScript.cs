@@ -137,13 +137,13 @@ public class GameControllerScript : MonoBehaviour {
             PlayerScript.currentBulletsMachineGan = 80;
 
             //---------------тестирование
-            PlayerScript._IsGotBat = true;
-            PlayerScript._IsGotPistol = true;
-            PlayerScript._IsGotRifle = true;
-            PlayerScript._IsGotMachinGan = true;
-            PlayerScript.currentBullets = 120;
-            PlayerScript.currentBulletsRifle = 100;
-            PlayerScript.currentBulletsMachineGan = 150;
+            //PlayerScript._IsGotBat = true;
+            //PlayerScript._IsGotPistol = true;
+            //PlayerScript._IsGotRifle = true;
+            //PlayerScript._IsGotMachinGan = true;
+            //PlayerScript.currentBullets = 120;
+            //PlayerScript.currentBulletsRifle = 100;
+            //PlayerScript.currentBulletsMachineGan = 150;
 
         }
 
@@ -197,6 +197,7 @@ public class GameControllerScript : MonoBehaviour {
             if (_currentWayPoint > 0)
             {
                 PlayerScript.currentMoney = _char._moneyCount;
+                PlayerScript.currentBullets = _char._bulletCount;
                 PlayerScript.currentBulletsRifle = _char._bulletCountRifle;
                 PlayerScript.additionalTime = _char._additionalTime;
                 PlayerScript._CurrentStar = _char._currentStar;
@@ -215,22 +216,22 @@ public class GameControllerScript : MonoBehaviour {
             {
                 _currentWayPoint = 5;
             }
-            else if (_currentWayPoint == 8)
+            else if ((_currentWayPoint >= 7) && (_currentWayPoint <= 8))
             {
                 _currentWayPoint = 7;
                 missionBiteCollider.SetActive(true);
             }
-            else if (_currentWayPoint == 10)
+            else if ((_currentWayPoint >= 9) && (_currentWayPoint <= 10))
             {
                 _currentWayPoint = 9;
                 missionCarCollider1.SetActive(true);
             }
-            else if (_currentWayPoint == 12)
+            else if ((_currentWayPoint >= 11) && (_currentWayPoint <= 12))
             {
                 _currentWayPoint = 11;
                 missionPistolCollider.SetActive(true);
             }
-            else if (_currentWayPoint == 14)
+            else if ((_currentWayPoint >= 13) && (_currentWayPoint <= 14))
             {
                 _currentWayPoint = 13;
                 missionPistolMarketCollider.SetActive(true);
@@ -247,7 +248,7 @@ public class GameControllerScript : MonoBehaviour {
             {
                 _currentWayPoint = 21;
             }
-            else if (_currentWayPoint == 26)
+            else if ((_currentWayPoint >= 25) && (_currentWayPoint <= 26))
             {
                 _currentWayPoint = 25;
                 missionCarCollider2.SetActive(true);
@@ -256,7 +257,7 @@ public class GameControllerScript : MonoBehaviour {
             {
                 _currentWayPoint = 27;
             }
-            else if (_currentWayPoint == 32)
+            else if ((_currentWayPoint >= 31) && (_currentWayPoint <= 32))
             {
                 _currentWayPoint = 31;
                 missionPistolSuperMarketCollider.SetActive(true);
@@ -747,7 +748,7 @@ public class GameControllerScript : MonoBehaviour {
             SwitchToGameMain();
             if (PlayerScript.currentHealth < 100)
             {
-                PlayerScript.currentHealth += 10;
+                PlayerScript.currentHealth = Mathf.Min(PlayerScript.currentHealth + 10, 100);
             }
 
             player.GetComponent<PlayerScript>().UpdateHealthSlider();

@@ -162,7 +162,7 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 
 	/// <summary>
 	/// Anchored position of the aim reticle on gameCanvas, in canvas units measured from the
-	/// centre. FindAimForShoot recomputes it.
+	/// centre. FindAimForShoot recomputes it, at the centre when no target is found.
 	/// </summary>
 	private static Vector2 AimCoordinateFixed = new Vector2 (0f, 0f);
 	public static AimDistance AimCoordinate = new AimDistance();
@@ -2142,8 +2142,8 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 			briefcase.SetActive (true);
 		}
 
-		// Resets the rotation quaternion to all zeros after the exit.
-		transform.rotation = new Quaternion(0,0,0,0);
+		// Resets the rotation to the identity after the exit.
+		transform.rotation = new Quaternion(0,0,0,1);
 		_IsSeatingInCar = false;
 		isJabbing = false;
 
@@ -2361,7 +2361,7 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 	/// </summary>
 	public IEnumerator FindAimForShoot() {
 
-		AimCoordinateFixed *= 1000;
+		AimCoordinateFixed = new Vector2 (0f, 0f);
 
 		AimCoordinateList.Clear ();
 		_IsFindingAimForShoot = true;

@@ -163,6 +163,8 @@ public class TrafficController : MonoBehaviour {
 		{
 			r1._ID = id;
 			id++;
+			r1.finishRoadLineList.Clear();
+			r1.startRoadLineList.Clear();
 
 			// Index 0 is the lane's own transform, so the first waypoint is index 1 and each lane
 			// needs at least one child point.

@@ -117,6 +117,8 @@ public class TrafficPeopleController : MonoBehaviour {
 		{
 			r1._ID = id;
 			id++;
+			r1.finishRoadLineList.Clear();
+			r1.startRoadLineList.Clear();
 
 			Transform[] points1 = r1.GetComponentsInChildren<Transform>();
 			Transform firstPoint1 = points1[1];

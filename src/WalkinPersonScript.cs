@@ -112,7 +112,9 @@ public class WalkinPersonScript : MonoBehaviour {
 		if (CurrentState == 6 || CurrentState == 7) {
 			isDead=false;
 			currentHealth=startHealth;
-			bloodParticleSystem.Stop();
+			if(bloodParticleSystem!=null){
+				bloodParticleSystem.Stop();
+			}
 			this.GetComponent<Rigidbody>().isKinematic=false;
 			this.bodyBoxCollider.enabled=true;
 			
@@ -209,7 +211,7 @@ public class WalkinPersonScript : MonoBehaviour {
 		}
 		if (lineList[currentLine])
 		{
-			points = lineList[currentLine].GetComponentsInChildren<Transform>();
+			points = lineList[currentLine].GetComponent<RoadLineScript>().pointList;
 		}
 		if (moneyPack != null)
 		{
@@ -441,7 +443,7 @@ public class WalkinPersonScript : MonoBehaviour {
 							lowPolyMesh.SetActive(false);
 							isNowLowPoly=false;
 						}
-					}else if(!isNowLowPoly || !highPolyMesh.activeSelf){
+					}else if(!isNowLowPoly){
 						lowPolyMesh.SetActive(true);
 						highPolyMesh.SetActive(false);
 						isNowLowPoly=true;
@@ -555,7 +557,7 @@ public class WalkinPersonScript : MonoBehaviour {
 				}
 				
 				if(
-                    wpcs._IsEscapePoint && _IsRunAway
+                    wpcs && wpcs._IsEscapePoint && _IsRunAway
                 ){
 					hashCollider=other.GetHashCode();
 					_IsRunAway=false;
@@ -727,7 +729,9 @@ public class WalkinPersonScript : MonoBehaviour {
 		
 		CurrentState=777;
 		currentHealth=startHealth;
-		bloodParticleSystem.Stop();
+		if(bloodParticleSystem!=null){
+			bloodParticleSystem.Stop();
+		}
 		GetComponent<Rigidbody>().isKinematic=false;
 		this.bodyBoxCollider.enabled=true;
 		AddToAim();
@@ -838,6 +842,7 @@ public class WalkinPersonScript : MonoBehaviour {
 		{
 			
 			lineList[currentLine]=pathWayLine.startRoadLineList[0].gameObject;
+			points=pathWayLine.startRoadLineList[0].pointList;
 			currentPoint=0;
 			return pathWayLine.startRoadLineList[0].pointList[0];
 		}

@@ -143,6 +143,28 @@ public class CarTests
 	}
 
 	[Fact]
+	public void RunningIntoACarPullsTheCameraBackAndThenRestoresIt()
+	{
+		StartQuiet();
+		CarScript car = BumpInto("Car1");
+		SitIn();
+		ETCJoystick joystick = Scene.Player.joystickCarScript;
+		Transform drive = car._CarForDrive.transform;
+		CarScript other = Scene.Find("Car2").GetComponent<CarScript>();
+		// Taken out of traffic as TrafficController does, then put in the way.
+		other.SetInActive();
+		other.transform.position = drive.position + drive.forward * 3;
+		other.gameObject.SetActive(true);
+		Scene.Run("wait 0.1");
+		Assert.False(joystick.enableWallDetection);
+		Assert.Equal(10.5f, joystick.followDistance, 3);
+
+		Scene.Run("wait 1");
+		Assert.True(joystick.enableWallDetection);
+		Assert.Equal(7f, joystick.followDistance, 3);
+	}
+
+	[Fact]
 	public void ACarLeftAtTopSpeedStandsStillWhenTakenAgain()
 	{
 		StartQuiet();

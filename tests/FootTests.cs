@@ -10,11 +10,12 @@ public class FootTests
 
 	static Transform Player => Scene.Find("MainPlayer").transform;
 
-	// The game on screen with the traffic controllers off and the pedestrians put away; Put brings one
-	// back that many units ahead of the player, who stands at (30,0,50) facing +z.
+	// The game on screen, the player armed, with the traffic controllers off and the pedestrians put away;
+	// Put brings one back that many units ahead of the player, who stands at (30,0,50) facing +z.
 	static void InGame(bool zombie = false, string data = null)
 	{
 		Scene.Start(zombie, data);
+		Scene.Arm();
 		Scene.Run("send GameController SwitchToGameMain");
 		Scene.Find("Traffic").GetComponent<TrafficPeopleController>().enabled = false;
 		Scene.Find("Traffic").GetComponent<TrafficController>().enabled = false;
@@ -182,6 +183,20 @@ public class FootTests
 		Assert.False(far.isDead);
 		Assert.Equal(3, PlayerScript._CurrentStar);
 		Assert.Equal(0, EngineHost.ExceptionCount);
+	}
+
+	[Fact]
+	public void TheReticleGoesBackToTheCentreOnceTheTargetIsGone()
+	{
+		InGame();
+		WalkinPersonScript walker = Put("Walker", 8f);
+		Scene.Run("send MainPlayer SetWeaponState true", "send MainPlayer SetWeaponState true", "wait 1");
+		RectTransform reticle = Scene.Player.pistolAim.GetComponent<RectTransform>();
+		Assert.NotEqual(0f, reticle.anchoredPosition.magnitude);
+
+		walker.gameObject.SetActive(false);
+		Scene.Run("wait 1");
+		Assert.Equal(0f, reticle.anchoredPosition.magnitude);
 	}
 
 	[Theory]
@@ -352,6 +367,17 @@ public class FootTests
 		walker.GetComponent<SphereCollider>().enabled = true;
 		Scene.Run("wait 0.3");
 		Assert.Equal(100 - damage, PlayerScript.currentHealth);
+	}
+
+	[Fact]
+	public void ANormalGameStartsWithBareHandsAndTheStartingRounds()
+	{
+		Scene.Start();
+		Assert.False(GameControllerScript._IsZombieGame);
+		Assert.False(PlayerScript._IsGotBat || PlayerScript._IsGotPistol || PlayerScript._IsGotRifle || PlayerScript._IsGotMachinGan);
+		Assert.Equal(new[] { 8, 20, 80 }, new[] { PlayerScript.currentBullets, PlayerScript.currentBulletsRifle, PlayerScript.currentBulletsMachineGan });
+		Scene.Run("send GameController SwitchToGameMain", "send MainPlayer SetWeaponState true");
+		Assert.Equal(0, PlayerScript._WeaponState);
 	}
 
 	[Fact]

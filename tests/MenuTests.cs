@@ -43,6 +43,7 @@ public class MenuTests
 		PlayerScript.currentMoney = 700;
 		PlayerScript.currentBulletsRifle = 33;
 		PlayerScript._CurrentStar = 1;
+		PlayerScript._IsGotBat = true;
 		PlayerScript._IsGotPistol = false;
 		PlayerScript.currentHealth = 64;
 		Scene.Run("send MainPlayer ExitApp");
@@ -67,6 +68,12 @@ public class MenuTests
 	[InlineData(1, 1, null)]
 	[InlineData(3, 1, null)]
 	[InlineData(6, 5, null)]
+	[InlineData(7, 7, "MissionBiteCollider")]
+	[InlineData(9, 9, "MissionCarCollider1")]
+	[InlineData(11, 11, "MissionPistolCollider")]
+	[InlineData(13, 13, "MissionPistolMarketCollider")]
+	[InlineData(25, 25, "MissionCarCollider2")]
+	[InlineData(31, 31, "MissionPistolSuperMarketCollider")]
 	[InlineData(8, 7, "MissionBiteCollider")]
 	[InlineData(10, 9, "MissionCarCollider1")]
 	[InlineData(14, 13, "MissionPistolMarketCollider")]
@@ -117,6 +124,7 @@ public class MenuTests
 		PlayerScript.currentHealth = 4;
 		PlayerScript._CurrentStar = 5;
 		PlayerScript._IsGotBat = false;
+		PlayerScript._IsGotPistol = true;
 		PlayerScript.additionalTime = 10f;
 		Scene.Game.SaveGame(false);
 		SaveLoad.savedGames.Clear();
@@ -181,9 +189,9 @@ public class MenuTests
 
 		PlayerScript.currentHealth = 95;
 		Scene.Run("send GameController SwitchToMenuPizzaYesNo", "send GameController SendYesNoAnswerForPizza 1");
-		Assert.Equal(105, PlayerScript.currentHealth);
+		Assert.Equal(100, PlayerScript.currentHealth);
 		screen = Scene.Run("send GameController SwitchToMenuPizzaYesNo", "send GameController SendYesNoAnswerForPizza 1", "show");
-		Assert.Equal(105, PlayerScript.currentHealth);
+		Assert.Equal(100, PlayerScript.currentHealth);
 		Assert.Contains("[CanvasGame]", screen);
 		Assert.Equal(0, EngineHost.ExceptionCount);
 	}

@@ -52,6 +52,15 @@ public static class Scene
 		Host.Start();
 	}
 
+	/// <summary>Every weapon with the rounds of the zombie game, as the missions and pickups hand them out.</summary>
+	public static void Arm()
+	{
+		PlayerScript._IsGotBat = PlayerScript._IsGotPistol = PlayerScript._IsGotRifle = PlayerScript._IsGotMachinGan = true;
+		PlayerScript.currentBullets = 120;
+		PlayerScript.currentBulletsRifle = 100;
+		PlayerScript.currentBulletsMachineGan = 150;
+	}
+
 	public static string NewDataPath()
 	{
 		string path = Path.Combine(Path.GetTempPath(), "citygame-test-" + Guid.NewGuid().ToString("N"));

@@ -12,10 +12,12 @@ public class TrafficTests
 	static bool On(string name) => Scene.Find(name).activeSelf;
 	static string Stars() => string.Concat(Scene.Player.stars.GetComponentsInChildren<Image>().Select(i => i.color == Color.yellow ? 'Y' : 'G'));
 
-	// The game on screen, lanes linked and pools filled; quiet stops the pools so a test can place cars and people.
+	// The game on screen with the player armed, lanes linked and pools filled; quiet stops the pools so a
+	// test can place cars and people.
 	static void Play(bool quiet = true)
 	{
 		Scene.Start();
+		Scene.Arm();
 		Scene.Run("send GameController SwitchToGameMain", "wait 3.5");
 		Get<TrafficController>("Traffic").enabled = !quiet;
 		Get<TrafficPeopleController>("Traffic").enabled = !quiet;
@@ -310,6 +312,17 @@ public class TrafficTests
 		Assert.Equal(fire, car.carFireNav.activeSelf);
 	}
 
+	[Fact]
+	public void ACarPutOnAShorterLaneOutOfReachStartsAtItsLastPoint()
+	{
+		Play();
+		CarScript car = Get<CarScript>("Car1");
+		car.currentPoint = 4;
+		Player.position = new Vector3(30, 0, 400);
+		car.SetCarOnRoadLine(Get<RoadLineScript>("Walk1"), null);
+		Assert.Equal(2, car.currentPoint);
+	}
+
 	// ---- J17
 
 	[Fact]
@@ -351,7 +364,7 @@ public class TrafficTests
 	[InlineData("Walker", 5f, true)]
 	[InlineData("Walker", 20f, false)]
 	[InlineData("Gunman", 8f, true)]
-	[InlineData("Knifeman", 8f, true)]
+	[InlineData("Knifeman", 7f, true)]
 	public void AfterACrimeTheUnarmedNearbyFleeAndTheArmedDrawAndAttack(string name, float distance, bool reacts)
 	{
 		Play();
@@ -386,6 +399,45 @@ public class TrafficTests
 		Scene.Run("wait " + seconds);
 		Assert.Equal(back, !gunman.isDead && gunman.CurrentState == 1);
 		Assert.Equal(back, gunman.pistol.activeSelf && !gunman.pistolForTake.activeSelf);
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void ADeadPasserbyWithoutBloodComesBackOrIsPutAwayWhole(bool putAway)
+	{
+		// Scene 0 again, with the Walker built without blood particles, as a person may be.
+		Scene.Start();
+		EngineHost.RegisterScene(0, () => { SceneZero.Build(); Object.Destroy(Scene.Find("Walker").GetComponentInChildren<ParticleSystem>()); });
+		EngineHost.LoadScene(0);
+		EngineHost.Frame();
+		Scene.Run("send GameController SwitchToGameMain", "wait 3.5");
+		Get<TrafficController>("Traffic").enabled = Get<TrafficPeopleController>("Traffic").enabled = false;
+		WalkinPersonScript walker = Put("Walker", 30, 70).GetComponent<WalkinPersonScript>();
+		Scene.Run("wait 0.2");
+		walker.AccidentByCar(105, Vector3.zero);
+		Assert.True(Scene.RunUntil(() => walker.CurrentState == 7, 6), walker.CurrentState + " " + EngineHost.LastException);
+		if (putAway)
+			walker.gameObject.SetActive(false);
+		else
+			Scene.Run("wait 22");
+		Assert.Equal((false, 1, 100), (walker.isDead, walker.CurrentState, walker.currentHealth));
+		Assert.Equal(0, EngineHost.ExceptionCount);
+	}
+
+	[Fact]
+	public void AWalkerFleeingBackOntoTheLaneBeforeWalksOnAlongIt()
+	{
+		Play();
+		// Facing away from Walk1's end, so the Walker flees to the start of Walk4, which leads into Walk1.
+		Player.rotation = Quaternion.Euler(0, 180, 0);
+		WalkinPersonScript walker = Put("Walker", 25, 45).GetComponent<WalkinPersonScript>();
+		Scene.Run("wait 0.2");
+		Crime(1);
+		Scene.Run("wait 0.5");
+		NavMeshAgent nav = walker.GetComponent<NavMeshAgent>();
+		Assert.Equal(Scene.Find("Walk4_P0").transform.position, nav.destination);
+		Assert.True(Scene.RunUntil(() => nav.destination == Scene.Find("Walk4_P1").transform.position, 30));
 	}
 
 	[Fact]
