@@ -416,7 +416,7 @@ public class TrafficTests
 		WalkinPersonScript walker = Put("Walker", 30, 70).GetComponent<WalkinPersonScript>();
 		Scene.Run("wait 0.2");
 		walker.AccidentByCar(105, Vector3.zero);
-		Assert.True(Scene.RunUntil(() => walker.CurrentState == 7, 6), walker.CurrentState + " " + EngineHost.LastException);
+		Assert.True(Scene.RunUntil(() => walker.CurrentState == 7, 6));
 		if (putAway)
 			walker.gameObject.SetActive(false);
 		else
