@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-using System.Collections.Generic;
 
 
 using System.IO;
@@ -105,8 +104,7 @@ public class GameControllerScript : MonoBehaviour {
         PlayerScript._WeaponState = 0;
         if (needSave)
         {
-            GameControllerScript _gameC = GameObject.Find("GameController").GetComponent<GameControllerScript>();
-            _gameC.SaveGame(true);
+            GameObject.Find("GameController").GetComponent<GameControllerScript>().SaveGame(true);
         }
     }
 
@@ -187,8 +185,7 @@ public class GameControllerScript : MonoBehaviour {
     public void LoadGame()
     {
         SaveLoad.Load();
-        List<Character> _savedGames = SaveLoad.savedGames;
-        foreach (Character _char in _savedGames)
+        foreach (Character _char in SaveLoad.savedGames)
         {
             _currentLang = _char._currentLang;
             //что бы не сбрасывалась игра вызыва код
@@ -304,15 +301,15 @@ public class GameControllerScript : MonoBehaviour {
 
             //если активен ищем двери
             objDoorImageName += (_currentWayPoint + 1).ToString();
-            foreach(GameObject _go in _lDoors)
+            foreach(GameObject door in _lDoors)
             {
-                if(_go.name != objDoorName)
+                if(door.name != objDoorName)
                 {
-                    _go.SetActive(false);
+                    door.SetActive(false);
                 }
                 else
                 {
-                    _go.SetActive(true);
+                    door.SetActive(true);
                     mainCamera.GetComponent<ArrowDoorScript>().targetFunalDoor = GameObject.Find(objDoorName).GetComponent<Renderer>();
                     mainCamera.GetComponent<ArrowDoorScript>().targetArrowImage = GameObject.Find(objDoorImageName).GetComponent<Renderer>();
                 }
@@ -847,7 +844,7 @@ public class GameControllerScript : MonoBehaviour {
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
-        TalkigsScript taklkS = GetComponent<TalkigsScript>();
+        TalkigsScript talks = GetComponent<TalkigsScript>();
 
         //------------1
         txtMess1.text = string.Empty;
@@ -855,15 +852,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk1Rus[0].ToString();
+            txtMess.text = talks.talk1Rus[0];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk1Esp[0].ToString();
+            txtMess.text = talks.talk1Esp[0];
         }
         else
         {
-            txtMess.text = taklkS.talk1Eng[0].ToString();
+            txtMess.text = talks.talk1Eng[0];
         }
 
         yield return new WaitForSeconds(2.2f);
@@ -883,15 +880,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk1Rus[1].ToString();
+            txtMess1.text = talks.talk1Rus[1];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk1Esp[1].ToString();
+            txtMess1.text = talks.talk1Esp[1];
         }
         else
         {
-            txtMess1.text = taklkS.talk1Eng[1].ToString();
+            txtMess1.text = talks.talk1Eng[1];
         }
 
         yield return new WaitForSeconds(5f);
@@ -904,15 +901,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk1Rus[2].ToString();
+            txtMess.text = talks.talk1Rus[2];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk1Esp[2].ToString();
+            txtMess.text = talks.talk1Esp[2];
         }
         else
         {
-            txtMess.text = taklkS.talk1Eng[2].ToString();
+            txtMess.text = talks.talk1Eng[2];
         }
 
         yield return new WaitForSeconds(2.45f);
@@ -927,29 +924,29 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk1Rus[3].ToString();
+            txtMess1.text = talks.talk1Rus[3];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk1Esp[3].ToString();
+            txtMess1.text = talks.talk1Esp[3];
         }
         else
         {
-            txtMess1.text = taklkS.talk1Eng[3].ToString();
+            txtMess1.text = talks.talk1Eng[3];
         }
 
         yield return new WaitForSeconds(5f);
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk1Rus[4].ToString();
+            txtMess1.text = talks.talk1Rus[4];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk1Esp[4].ToString();
+            txtMess1.text = talks.talk1Esp[4];
         }
         else
         {
-            txtMess1.text = taklkS.talk1Eng[4].ToString();
+            txtMess1.text = talks.talk1Eng[4];
         }
 
         yield return new WaitForSeconds(1.5f);
@@ -963,15 +960,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk1Rus[5].ToString();
+            txtMess.text = talks.talk1Rus[5];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk1Esp[5].ToString();
+            txtMess.text = talks.talk1Esp[5];
         }
         else
         {
-            txtMess.text = taklkS.talk1Eng[5].ToString();
+            txtMess.text = talks.talk1Eng[5];
         }
 
         yield return new WaitForSeconds(2.5f);
@@ -1101,7 +1098,7 @@ public class GameControllerScript : MonoBehaviour {
 
         yield return new WaitForSeconds(0.25f);
         //1------------
-        txtMess.text = TalkigsScript.TakeMoneyString[_currentLang].ToString();
+        txtMess.text = TalkigsScript.TakeMoneyString[_currentLang];
 
         yield return new WaitForSeconds(1.5f);
 
@@ -1139,12 +1136,12 @@ public class GameControllerScript : MonoBehaviour {
 
         SetNextWayPoint(2);
 
-        WalkingGangsterScript[] _listG = house.GetComponentsInChildren<WalkingGangsterScript>();
-        float i = 0f;
-        foreach (WalkingGangsterScript _w in _listG)
+        WalkingGangsterScript[] gangsters = house.GetComponentsInChildren<WalkingGangsterScript>();
+        float delayFactor = 0f;
+        foreach (WalkingGangsterScript gangster in gangsters)
         {
-            StartCoroutine(_w.StartWalkWithDelay(10f * i));
-            i = 1f;
+            StartCoroutine(gangster.StartWalkWithDelay(10f * delayFactor));
+            delayFactor = 1f;
         }
 
         yield return new WaitForSeconds(0.85f);
@@ -1203,7 +1200,7 @@ public class GameControllerScript : MonoBehaviour {
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
-        TalkigsScript taklkS = GetComponent<TalkigsScript>();
+        TalkigsScript talks = GetComponent<TalkigsScript>();
 
         //---------------1
         txtMess1.text = string.Empty;
@@ -1212,15 +1209,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk2Rus[0].ToString();
+            txtMess.text = talks.talk2Rus[0];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk2Esp[0].ToString();
+            txtMess.text = talks.talk2Esp[0];
         }
         else
         {
-            txtMess.text = taklkS.talk2Eng[0].ToString();
+            txtMess.text = talks.talk2Eng[0];
         }
 
         yield return new WaitForSeconds(1.45f);
@@ -1240,15 +1237,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk2Rus[1].ToString();
+            txtMess1.text = talks.talk2Rus[1];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk2Esp[1].ToString();
+            txtMess1.text = talks.talk2Esp[1];
         }
         else
         {
-            txtMess1.text = taklkS.talk2Eng[1].ToString();
+            txtMess1.text = talks.talk2Eng[1];
         }
 
         yield return new WaitForSeconds(3.5f);
@@ -1261,15 +1258,15 @@ public class GameControllerScript : MonoBehaviour {
         //--------------3
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk2Rus[2].ToString();
+            txtMess.text = talks.talk2Rus[2];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk2Esp[2].ToString();
+            txtMess.text = talks.talk2Esp[2];
         }
         else
         {
-            txtMess.text = taklkS.talk2Eng[2].ToString();
+            txtMess.text = talks.talk2Eng[2];
         }
 
         yield return new WaitForSeconds(3.5f);
@@ -1280,15 +1277,15 @@ public class GameControllerScript : MonoBehaviour {
         //----------------4
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk2Rus[3].ToString();
+            txtMess1.text = talks.talk2Rus[3];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk2Esp[3].ToString();
+            txtMess1.text = talks.talk2Esp[3];
         }
         else
         {
-            txtMess1.text = taklkS.talk2Eng[3].ToString();
+            txtMess1.text = talks.talk2Eng[3];
         }
 
         yield return new WaitForSeconds(4f);
@@ -1302,15 +1299,15 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk2Rus[4].ToString();
+            txtMess1.text = talks.talk2Rus[4];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk2Esp[4].ToString();
+            txtMess1.text = talks.talk2Esp[4];
         }
         else
         {
-            txtMess1.text = taklkS.talk2Eng[4].ToString();
+            txtMess1.text = talks.talk2Eng[4];
         }
 
         yield return new WaitForSeconds(1.5f);
@@ -1343,15 +1340,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk2Rus[5].ToString();
+            txtMess.text = talks.talk2Rus[5];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk2Esp[5].ToString();
+            txtMess.text = talks.talk2Esp[5];
         }
         else
         {
-            txtMess.text = taklkS.talk2Eng[5].ToString();
+            txtMess.text = talks.talk2Eng[5];
         }
 
         yield return new WaitForSeconds(2.5f);
@@ -1474,7 +1471,7 @@ public class GameControllerScript : MonoBehaviour {
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
-        TalkigsScript taklkS = GetComponent<TalkigsScript>();
+        TalkigsScript talks = GetComponent<TalkigsScript>();
 
         //---------------1
         txtMess1.text = string.Empty;
@@ -1483,15 +1480,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk3Rus[0].ToString();
+            txtMess.text = talks.talk3Rus[0];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk3Esp[0].ToString();
+            txtMess.text = talks.talk3Esp[0];
         }
         else
         {
-            txtMess.text = taklkS.talk3Eng[0].ToString();
+            txtMess.text = talks.talk3Eng[0];
         }
 
         yield return new WaitForSeconds(1.45f);
@@ -1513,15 +1510,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk3Rus[1].ToString();
+            txtMess.text = talks.talk3Rus[1];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk3Esp[1].ToString();
+            txtMess.text = talks.talk3Esp[1];
         }
         else
         {
-            txtMess.text = taklkS.talk3Eng[1].ToString();
+            txtMess.text = talks.talk3Eng[1];
         }
 
         yield return new WaitForSeconds(3.5f);
@@ -1535,15 +1532,15 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk3Rus[2].ToString();
+            txtMess1.text = talks.talk3Rus[2];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk3Esp[2].ToString();
+            txtMess1.text = talks.talk3Esp[2];
         }
         else
         {
-            txtMess1.text = taklkS.talk3Eng[2].ToString();
+            txtMess1.text = talks.talk3Eng[2];
         }
 
         yield return new WaitForSeconds(3.5f);
@@ -1565,15 +1562,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk3Rus[3].ToString();
+            txtMess.text = talks.talk3Rus[3];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk3Esp[3].ToString();
+            txtMess.text = talks.talk3Esp[3];
         }
         else
         {
-            txtMess.text = taklkS.talk3Eng[3].ToString();
+            txtMess.text = talks.talk3Eng[3];
         }
 
         yield return new WaitForSeconds(2.5f);
@@ -1689,7 +1686,7 @@ public class GameControllerScript : MonoBehaviour {
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
-        TalkigsScript taklkS = GetComponent<TalkigsScript>();
+        TalkigsScript talks = GetComponent<TalkigsScript>();
 
         //---------------1
         txtMess1.text = string.Empty;
@@ -1698,15 +1695,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk4Rus[0].ToString();
+            txtMess.text = talks.talk4Rus[0];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk4Esp[0].ToString();
+            txtMess.text = talks.talk4Esp[0];
         }
         else
         {
-            txtMess.text = taklkS.talk4Eng[0].ToString();
+            txtMess.text = talks.talk4Eng[0];
         }
 
         yield return new WaitForSeconds(1.45f);
@@ -1738,29 +1735,29 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk4Rus[1].ToString();
+            txtMess1.text = talks.talk4Rus[1];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk4Esp[1].ToString();
+            txtMess1.text = talks.talk4Esp[1];
         }
         else
         {
-            txtMess1.text = taklkS.talk4Eng[1].ToString();
+            txtMess1.text = talks.talk4Eng[1];
         }
 
         yield return new WaitForSeconds(5.5f);
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk4Rus[2].ToString();
+            txtMess1.text = talks.talk4Rus[2];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk4Esp[2].ToString();
+            txtMess1.text = talks.talk4Esp[2];
         }
         else
         {
-            txtMess1.text = taklkS.talk4Eng[2].ToString();
+            txtMess1.text = talks.talk4Eng[2];
         }
 
         yield return new WaitForSeconds(0.5f);
@@ -1775,15 +1772,15 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk4Rus[3].ToString();
+            txtMess.text = talks.talk4Rus[3];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk4Esp[3].ToString();
+            txtMess.text = talks.talk4Esp[3];
         }
         else
         {
-            txtMess.text = taklkS.talk4Eng[3].ToString();
+            txtMess.text = talks.talk4Eng[3];
         }
 
         yield return new WaitForSeconds(1.5f);
@@ -1924,7 +1921,7 @@ public class GameControllerScript : MonoBehaviour {
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
-        TalkigsScript taklkS = GetComponent<TalkigsScript>();
+        TalkigsScript talks = GetComponent<TalkigsScript>();
 
         //---------------1
         txtMess1.text = string.Empty;
@@ -1933,15 +1930,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk5Rus[0].ToString();
+            txtMess.text = talks.talk5Rus[0];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk5Esp[0].ToString();
+            txtMess.text = talks.talk5Esp[0];
         }
         else
         {
-            txtMess.text = taklkS.talk5Eng[0].ToString();
+            txtMess.text = talks.talk5Eng[0];
         }
 
         yield return new WaitForSeconds(1.45f);
@@ -1965,29 +1962,29 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk5Rus[1].ToString();
+            txtMess1.text = talks.talk5Rus[1];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk5Esp[1].ToString();
+            txtMess1.text = talks.talk5Esp[1];
         }
         else
         {
-            txtMess1.text = taklkS.talk5Eng[1].ToString();
+            txtMess1.text = talks.talk5Eng[1];
         }
 
         yield return new WaitForSeconds(5.5f);
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk5Rus[2].ToString();
+            txtMess1.text = talks.talk5Rus[2];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk5Esp[2].ToString();
+            txtMess1.text = talks.talk5Esp[2];
         }
         else
         {
-            txtMess1.text = taklkS.talk5Eng[2].ToString();
+            txtMess1.text = talks.talk5Eng[2];
         }
 
         yield return new WaitForSeconds(0.5f);
@@ -2002,15 +1999,15 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk5Rus[3].ToString();
+            txtMess.text = talks.talk5Rus[3];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk5Esp[3].ToString();
+            txtMess.text = talks.talk5Esp[3];
         }
         else
         {
-            txtMess.text = taklkS.talk5Eng[3].ToString();
+            txtMess.text = talks.talk5Eng[3];
         }
 
         yield return new WaitForSeconds(1.5f);
@@ -2156,7 +2153,7 @@ public class GameControllerScript : MonoBehaviour {
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
-        TalkigsScript taklkS = GetComponent<TalkigsScript>();
+        TalkigsScript talks = GetComponent<TalkigsScript>();
 
         //---------------1
         txtMess1.text = string.Empty;
@@ -2164,26 +2161,26 @@ public class GameControllerScript : MonoBehaviour {
         pS.animControll.SetTrigger("StrutWalk");
         yield return new WaitForSeconds(0.25f);
 
-        int carMissionCompleted = 0;
+        int openingLineIndex = 0;
         PlayerScript.currentMoney += 10000;
 
         if (CarPlayerScript.MissionCarHealth <= 0)
         {
-            carMissionCompleted = 5;
+            openingLineIndex = 5;
             PlayerScript.currentMoney -= 10000;
         }
 
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk6Rus[carMissionCompleted].ToString();
+            txtMess.text = talks.talk6Rus[openingLineIndex];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk6Esp[carMissionCompleted].ToString();
+            txtMess.text = talks.talk6Esp[openingLineIndex];
         }
         else
         {
-            txtMess.text = taklkS.talk6Eng[carMissionCompleted].ToString();
+            txtMess.text = talks.talk6Eng[openingLineIndex];
         }
 
         yield return new WaitForSeconds(1.45f);
@@ -2200,15 +2197,15 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk6Rus[1].ToString();
+            txtMess1.text = talks.talk6Rus[1];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk6Esp[1].ToString();
+            txtMess1.text = talks.talk6Esp[1];
         }
         else
         {
-            txtMess1.text = taklkS.talk6Eng[1].ToString();
+            txtMess1.text = talks.talk6Eng[1];
         }
 
         yield return new WaitForSeconds(5.5f);
@@ -2217,15 +2214,15 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk6Rus[2].ToString();
+            txtMess1.text = talks.talk6Rus[2];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk6Esp[2].ToString();
+            txtMess1.text = talks.talk6Esp[2];
         }
         else
         {
-            txtMess1.text = taklkS.talk6Eng[2].ToString();
+            txtMess1.text = talks.talk6Eng[2];
         }
 
         yield return new WaitForSeconds(5f);
@@ -2239,15 +2236,15 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk6Rus[3].ToString();
+            txtMess1.text = talks.talk6Rus[3];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk6Esp[3].ToString();
+            txtMess1.text = talks.talk6Esp[3];
         }
         else
         {
-            txtMess1.text = taklkS.talk6Eng[3].ToString();
+            txtMess1.text = talks.talk6Eng[3];
         }
 
         yield return new WaitForSeconds(1.5f);
@@ -2284,15 +2281,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk6Rus[4].ToString();
+            txtMess.text = talks.talk6Rus[4];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk6Esp[4].ToString();
+            txtMess.text = talks.talk6Esp[4];
         }
         else
         {
-            txtMess.text = taklkS.talk6Eng[4].ToString();
+            txtMess.text = talks.talk6Eng[4];
         }
 
         yield return new WaitForSeconds(2.5f);
@@ -2419,7 +2416,7 @@ public class GameControllerScript : MonoBehaviour {
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
-        TalkigsScript taklkS = GetComponent<TalkigsScript>();
+        TalkigsScript talks = GetComponent<TalkigsScript>();
 
         //---------------1
         txtMess1.text = string.Empty;
@@ -2429,15 +2426,15 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk7Rus[0].ToString();
+            txtMess.text = talks.talk7Rus[0];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk7Esp[0].ToString();
+            txtMess.text = talks.talk7Esp[0];
         }
         else
         {
-            txtMess.text = taklkS.talk7Eng[0].ToString();
+            txtMess.text = talks.talk7Eng[0];
         }
 
         yield return new WaitForSeconds(1.45f);
@@ -2454,15 +2451,15 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk7Rus[1].ToString();
+            txtMess1.text = talks.talk7Rus[1];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk7Esp[1].ToString();
+            txtMess1.text = talks.talk7Esp[1];
         }
         else
         {
-            txtMess1.text = taklkS.talk7Eng[1].ToString();
+            txtMess1.text = talks.talk7Eng[1];
         }
 
         yield return new WaitForSeconds(2.5f);
@@ -2475,15 +2472,15 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk7Rus[2].ToString();
+            txtMess1.text = talks.talk7Rus[2];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk7Esp[2].ToString();
+            txtMess1.text = talks.talk7Esp[2];
         }
         else
         {
-            txtMess1.text = taklkS.talk7Eng[2].ToString();
+            txtMess1.text = talks.talk7Eng[2];
         }
 
         yield return new WaitForSeconds(5f);
@@ -2497,15 +2494,15 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk7Rus[3].ToString();
+            txtMess1.text = talks.talk7Rus[3];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk7Esp[3].ToString();
+            txtMess1.text = talks.talk7Esp[3];
         }
         else
         {
-            txtMess1.text = taklkS.talk7Eng[3].ToString();
+            txtMess1.text = talks.talk7Eng[3];
         }
 
         yield return new WaitForSeconds(1.5f);
@@ -2542,15 +2539,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk7Rus[4].ToString();
+            txtMess.text = talks.talk7Rus[4];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk7Esp[4].ToString();
+            txtMess.text = talks.talk7Esp[4];
         }
         else
         {
-            txtMess.text = taklkS.talk7Eng[4].ToString();
+            txtMess.text = talks.talk7Eng[4];
         }
 
         yield return new WaitForSeconds(2.5f);
@@ -2665,7 +2662,7 @@ public class GameControllerScript : MonoBehaviour {
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
-        TalkigsScript taklkS = GetComponent<TalkigsScript>();
+        TalkigsScript talks = GetComponent<TalkigsScript>();
 
         //------------1
         txtMess1.text = string.Empty;
@@ -2673,15 +2670,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk8Rus[0].ToString();
+            txtMess.text = talks.talk8Rus[0];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk8Esp[0].ToString();
+            txtMess.text = talks.talk8Esp[0];
         }
         else
         {
-            txtMess.text = taklkS.talk8Eng[0].ToString();
+            txtMess.text = talks.talk8Eng[0];
         }
 
         yield return new WaitForSeconds(2.2f);
@@ -2701,15 +2698,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk8Rus[1].ToString();
+            txtMess1.text = talks.talk8Rus[1];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk8Esp[1].ToString();
+            txtMess1.text = talks.talk8Esp[1];
         }
         else
         {
-            txtMess1.text = taklkS.talk8Eng[1].ToString();
+            txtMess1.text = talks.talk8Eng[1];
         }
 
         yield return new WaitForSeconds(5f);
@@ -2722,15 +2719,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk8Rus[2].ToString();
+            txtMess.text = talks.talk8Rus[2];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk8Esp[2].ToString();
+            txtMess.text = talks.talk8Esp[2];
         }
         else
         {
-            txtMess.text = taklkS.talk8Eng[2].ToString();
+            txtMess.text = talks.talk8Eng[2];
         }
 
         yield return new WaitForSeconds(2.45f);
@@ -2745,15 +2742,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk8Rus[3].ToString();
+            txtMess1.text = talks.talk8Rus[3];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk8Esp[3].ToString();
+            txtMess1.text = talks.talk8Esp[3];
         }
         else
         {
-            txtMess1.text = taklkS.talk8Eng[3].ToString();
+            txtMess1.text = talks.talk8Eng[3];
         }
 
         pS.animControll.SetTrigger("TalkTwo");
@@ -2764,15 +2761,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk8Rus[4].ToString();
+            txtMess.text = talks.talk8Rus[4];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk8Esp[4].ToString();
+            txtMess.text = talks.talk8Esp[4];
         }
         else
         {
-            txtMess.text = taklkS.talk8Eng[4].ToString();
+            txtMess.text = talks.talk8Eng[4];
         }
 
         yield return new WaitForSeconds(2.5f);
@@ -2895,7 +2892,7 @@ public class GameControllerScript : MonoBehaviour {
 
         yield return new WaitForSeconds(0.25f);
         //1------------
-        txtMess.text = TalkigsScript.Office1String[_currentLang].ToString();
+        txtMess.text = TalkigsScript.Office1String[_currentLang];
 
         yield return new WaitForSeconds(1.5f);
 
@@ -2983,7 +2980,7 @@ public class GameControllerScript : MonoBehaviour {
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
-        TalkigsScript taklkS = GetComponent<TalkigsScript>();
+        TalkigsScript talks = GetComponent<TalkigsScript>();
 
         //---------------1
         txtMess1.text = string.Empty;
@@ -2992,15 +2989,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk9Rus[0].ToString();
+            txtMess.text = talks.talk9Rus[0];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk9Esp[0].ToString();
+            txtMess.text = talks.talk9Esp[0];
         }
         else
         {
-            txtMess.text = taklkS.talk9Eng[0].ToString();
+            txtMess.text = talks.talk9Eng[0];
         }
 
         yield return new WaitForSeconds(1.45f);
@@ -3020,15 +3017,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(1.5f);
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk9Rus[1].ToString();
+            txtMess1.text = talks.talk9Rus[1];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk9Esp[1].ToString();
+            txtMess1.text = talks.talk9Esp[1];
         }
         else
         {
-            txtMess1.text = taklkS.talk9Eng[1].ToString();
+            txtMess1.text = talks.talk9Eng[1];
         }
 
         yield return new WaitForSeconds(3f);
@@ -3071,15 +3068,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk9Rus[2].ToString();
+            txtMess.text = talks.talk9Rus[2];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk9Esp[2].ToString();
+            txtMess.text = talks.talk9Esp[2];
         }
         else
         {
-            txtMess.text = taklkS.talk9Eng[2].ToString();
+            txtMess.text = talks.talk9Eng[2];
         }
 
         yield return new WaitForSeconds(2.5f);
@@ -3198,7 +3195,7 @@ public class GameControllerScript : MonoBehaviour {
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
-        TalkigsScript taklkS = GetComponent<TalkigsScript>();
+        TalkigsScript talks = GetComponent<TalkigsScript>();
 
         //---------------1
         txtMess1.text = string.Empty;
@@ -3207,15 +3204,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk10Rus[0].ToString();
+            txtMess.text = talks.talk10Rus[0];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk10Esp[0].ToString();
+            txtMess.text = talks.talk10Esp[0];
         }
         else
         {
-            txtMess.text = taklkS.talk10Eng[0].ToString();
+            txtMess.text = talks.talk10Eng[0];
         }
 
         yield return new WaitForSeconds(1.45f);
@@ -3238,15 +3235,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk10Rus[1].ToString();
+            txtMess.text = talks.talk10Rus[1];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk10Esp[1].ToString();
+            txtMess.text = talks.talk10Esp[1];
         }
         else
         {
-            txtMess.text = taklkS.talk10Eng[1].ToString();
+            txtMess.text = talks.talk10Eng[1];
         }
 
         yield return new WaitForSeconds(1.5f);
@@ -3373,7 +3370,7 @@ public class GameControllerScript : MonoBehaviour {
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
-        TalkigsScript taklkS = GetComponent<TalkigsScript>();
+        TalkigsScript talks = GetComponent<TalkigsScript>();
 
         //------------1
         txtMess1.text = string.Empty;
@@ -3381,15 +3378,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk11Rus[0].ToString();
+            txtMess.text = talks.talk11Rus[0];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk11Esp[0].ToString();
+            txtMess.text = talks.talk11Esp[0];
         }
         else
         {
-            txtMess.text = taklkS.talk11Eng[0].ToString();
+            txtMess.text = talks.talk11Eng[0];
         }
 
         yield return new WaitForSeconds(2.2f);
@@ -3409,15 +3406,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk11Rus[1].ToString();
+            txtMess1.text = talks.talk11Rus[1];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk11Esp[1].ToString();
+            txtMess1.text = talks.talk11Esp[1];
         }
         else
         {
-            txtMess1.text = taklkS.talk11Eng[1].ToString();
+            txtMess1.text = talks.talk11Eng[1];
         }
 
         yield return new WaitForSeconds(2f);
@@ -3433,15 +3430,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk11Rus[2].ToString();
+            txtMess.text = talks.talk11Rus[2];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk11Esp[2].ToString();
+            txtMess.text = talks.talk11Esp[2];
         }
         else
         {
-            txtMess.text = taklkS.talk11Eng[2].ToString();
+            txtMess.text = talks.talk11Eng[2];
         }
 
         yield return new WaitForSeconds(2.45f);
@@ -3456,15 +3453,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk11Rus[3].ToString();
+            txtMess1.text = talks.talk11Rus[3];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk11Esp[3].ToString();
+            txtMess1.text = talks.talk11Esp[3];
         }
         else
         {
-            txtMess1.text = taklkS.talk11Eng[3].ToString();
+            txtMess1.text = talks.talk11Eng[3];
         }
 
         pS.animControll.SetTrigger("TalkTwo");
@@ -3480,15 +3477,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk11Rus[4].ToString();
+            txtMess.text = talks.talk11Rus[4];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk11Esp[4].ToString();
+            txtMess.text = talks.talk11Esp[4];
         }
         else
         {
-            txtMess.text = taklkS.talk11Eng[4].ToString();
+            txtMess.text = talks.talk11Eng[4];
         }
 
         yield return new WaitForSeconds(2.5f);
@@ -3610,7 +3607,7 @@ public class GameControllerScript : MonoBehaviour {
 
         yield return new WaitForSeconds(0.25f);
         //1------------
-        txtMess.text = TalkigsScript.Office2String[_currentLang].ToString();
+        txtMess.text = TalkigsScript.Office2String[_currentLang];
 
         yield return new WaitForSeconds(1.5f);
 
@@ -3700,7 +3697,7 @@ public class GameControllerScript : MonoBehaviour {
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
-        TalkigsScript taklkS = GetComponent<TalkigsScript>();
+        TalkigsScript talks = GetComponent<TalkigsScript>();
 
         //---------------1
         txtMess1.text = string.Empty;
@@ -3709,15 +3706,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk12Rus[0].ToString();
+            txtMess.text = talks.talk12Rus[0];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk12Esp[0].ToString();
+            txtMess.text = talks.talk12Esp[0];
         }
         else
         {
-            txtMess.text = taklkS.talk12Eng[0].ToString();
+            txtMess.text = talks.talk12Eng[0];
         }
 
         yield return new WaitForSeconds(1.45f);
@@ -3734,30 +3731,30 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk12Rus[1].ToString();
+            txtMess1.text = talks.talk12Rus[1];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk12Esp[1].ToString();
+            txtMess1.text = talks.talk12Esp[1];
         }
         else
         {
-            txtMess1.text = taklkS.talk12Eng[1].ToString();
+            txtMess1.text = talks.talk12Eng[1];
         }
 
         yield return new WaitForSeconds(5f);
 
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk12Rus[2].ToString();
+            txtMess1.text = talks.talk12Rus[2];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk12Esp[2].ToString();
+            txtMess1.text = talks.talk12Esp[2];
         }
         else
         {
-            txtMess1.text = taklkS.talk12Eng[2].ToString();
+            txtMess1.text = talks.talk12Eng[2];
         }
 
         yield return new WaitForSeconds(4.5f);
@@ -3770,15 +3767,15 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk12Rus[3].ToString();
+            txtMess.text = talks.talk12Rus[3];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk12Esp[3].ToString();
+            txtMess.text = talks.talk12Esp[3];
         }
         else
         {
-            txtMess.text = taklkS.talk12Eng[3].ToString();
+            txtMess.text = talks.talk12Eng[3];
         }
 
         yield return new WaitForSeconds(1.5f);
@@ -3910,31 +3907,31 @@ public class GameControllerScript : MonoBehaviour {
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
-        TalkigsScript taklkS = GetComponent<TalkigsScript>();
+        TalkigsScript talks = GetComponent<TalkigsScript>();
 
         //------------1
         txtMess1.text = string.Empty;
 
         yield return new WaitForSeconds(0.25f);
-        int carMissionCompleted = 0;
+        int openingLineIndex = 0;
 
         if(CarPlayerScript.MissionCarHealth <= 0)
         {
-            carMissionCompleted = 5;
+            openingLineIndex = 5;
             PlayerScript.currentMoney -= 3000;
         }
 
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk13Rus[carMissionCompleted].ToString();
+            txtMess.text = talks.talk13Rus[openingLineIndex];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk13Esp[carMissionCompleted].ToString();
+            txtMess.text = talks.talk13Esp[openingLineIndex];
         }
         else
         {
-            txtMess.text = taklkS.talk13Eng[carMissionCompleted].ToString();
+            txtMess.text = talks.talk13Eng[openingLineIndex];
         }
 
         yield return new WaitForSeconds(2.2f);
@@ -3954,15 +3951,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk13Rus[1].ToString();
+            txtMess1.text = talks.talk13Rus[1];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk13Esp[1].ToString();
+            txtMess1.text = talks.talk13Esp[1];
         }
         else
         {
-            txtMess1.text = taklkS.talk13Eng[1].ToString();
+            txtMess1.text = talks.talk13Eng[1];
         }
 
         yield return new WaitForSeconds(2f);
@@ -3974,15 +3971,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk13Rus[2].ToString();
+            txtMess1.text = talks.talk13Rus[2];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk13Esp[2].ToString();
+            txtMess1.text = talks.talk13Esp[2];
         }
         else
         {
-            txtMess1.text = taklkS.talk13Eng[2].ToString();
+            txtMess1.text = talks.talk13Eng[2];
         }
         //----3
         yield return new WaitForSeconds(2.45f);
@@ -3994,15 +3991,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk13Rus[3].ToString();
+            txtMess1.text = talks.talk13Rus[3];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk13Esp[3].ToString();
+            txtMess1.text = talks.talk13Esp[3];
         }
         else
         {
-            txtMess1.text = taklkS.talk13Eng[3].ToString();
+            txtMess1.text = talks.talk13Eng[3];
         }
 
         pS.animControll.SetTrigger("TalkTwo");
@@ -4018,15 +4015,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk13Rus[4].ToString();
+            txtMess.text = talks.talk13Rus[4];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk13Esp[4].ToString();
+            txtMess.text = talks.talk13Esp[4];
         }
         else
         {
-            txtMess.text = taklkS.talk13Eng[4].ToString();
+            txtMess.text = talks.talk13Eng[4];
         }
 
         yield return new WaitForSeconds(2.5f);
@@ -4155,7 +4152,7 @@ public class GameControllerScript : MonoBehaviour {
 
         yield return new WaitForSeconds(0.25f);
         //1------------
-        txtMess.text = TalkigsScript.Office1String[_currentLang].ToString();
+        txtMess.text = TalkigsScript.Office1String[_currentLang];
 
         yield return new WaitForSeconds(1.5f);
 
@@ -4246,7 +4243,7 @@ public class GameControllerScript : MonoBehaviour {
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
-        TalkigsScript taklkS = GetComponent<TalkigsScript>();
+        TalkigsScript talks = GetComponent<TalkigsScript>();
 
         //---------------1
         txtMess1.text = string.Empty;
@@ -4255,15 +4252,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk14Rus[0].ToString();
+            txtMess.text = talks.talk14Rus[0];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk14Esp[0].ToString();
+            txtMess.text = talks.talk14Esp[0];
         }
         else
         {
-            txtMess.text = taklkS.talk14Eng[0].ToString();
+            txtMess.text = talks.talk14Eng[0];
         }
 
         yield return new WaitForSeconds(1.45f);
@@ -4280,30 +4277,30 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk14Rus[1].ToString();
+            txtMess1.text = talks.talk14Rus[1];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk14Esp[1].ToString();
+            txtMess1.text = talks.talk14Esp[1];
         }
         else
         {
-            txtMess1.text = taklkS.talk14Eng[1].ToString();
+            txtMess1.text = talks.talk14Eng[1];
         }
 
         yield return new WaitForSeconds(5f);
 
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk14Rus[2].ToString();
+            txtMess1.text = talks.talk14Rus[2];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk14Esp[2].ToString();
+            txtMess1.text = talks.talk14Esp[2];
         }
         else
         {
-            txtMess1.text = taklkS.talk14Eng[2].ToString();
+            txtMess1.text = talks.talk14Eng[2];
         }
 
         yield return new WaitForSeconds(4.5f);
@@ -4316,15 +4313,15 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk14Rus[3].ToString();
+            txtMess.text = talks.talk14Rus[3];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk14Esp[3].ToString();
+            txtMess.text = talks.talk14Esp[3];
         }
         else
         {
-            txtMess.text = taklkS.talk14Eng[3].ToString();
+            txtMess.text = talks.talk14Eng[3];
         }
 
         yield return new WaitForSeconds(1.5f);
@@ -4457,7 +4454,7 @@ public class GameControllerScript : MonoBehaviour {
         Text txtMess = canvasMessage.GetComponentsInChildren<Text>()[0]; //Text_1
         Text txtMess1 = canvasMessage.GetComponentsInChildren<Text>()[1]; //Text_2
 
-        TalkigsScript taklkS = GetComponent<TalkigsScript>();
+        TalkigsScript talks = GetComponent<TalkigsScript>();
 
         //------------1
         txtMess1.text = string.Empty;
@@ -4466,15 +4463,15 @@ public class GameControllerScript : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk15Rus[0].ToString();
+            txtMess.text = talks.talk15Rus[0];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk15Esp[0].ToString();
+            txtMess.text = talks.talk15Esp[0];
         }
         else
         {
-            txtMess.text = taklkS.talk15Eng[0].ToString();
+            txtMess.text = talks.talk15Eng[0];
         }
 
         yield return new WaitForSeconds(1.45f);
@@ -4491,15 +4488,15 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk15Rus[1].ToString();
+            txtMess1.text = talks.talk15Rus[1];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk15Esp[1].ToString();
+            txtMess1.text = talks.talk15Esp[1];
         }
         else
         {
-            txtMess1.text = taklkS.talk15Eng[1].ToString();
+            txtMess1.text = talks.talk15Eng[1];
         }
 
         yield return new WaitForSeconds(1f);
@@ -4514,30 +4511,30 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk15Rus[2].ToString();
+            txtMess1.text = talks.talk15Rus[2];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk15Esp[2].ToString();
+            txtMess1.text = talks.talk15Esp[2];
         }
         else
         {
-            txtMess1.text = taklkS.talk15Eng[2].ToString();
+            txtMess1.text = talks.talk15Eng[2];
         }
 
         yield return new WaitForSeconds(5f);
 
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk15Rus[3].ToString();
+            txtMess1.text = talks.talk15Rus[3];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk15Esp[3].ToString();
+            txtMess1.text = talks.talk15Esp[3];
         }
         else
         {
-            txtMess1.text = taklkS.talk15Eng[3].ToString();
+            txtMess1.text = talks.talk15Eng[3];
         }
 
         yield return new WaitForSeconds(4f);
@@ -4548,15 +4545,15 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess1.text = taklkS.talk15Rus[4].ToString();
+            txtMess1.text = talks.talk15Rus[4];
         }
         else if (_currentLang == 2)
         {
-            txtMess1.text = taklkS.talk15Esp[4].ToString();
+            txtMess1.text = talks.talk15Esp[4];
         }
         else
         {
-            txtMess1.text = taklkS.talk15Eng[4].ToString();
+            txtMess1.text = talks.talk15Eng[4];
         }
 
         yield return new WaitForSeconds(4f);
@@ -4573,15 +4570,15 @@ public class GameControllerScript : MonoBehaviour {
 
         if (_currentLang == 1)
         {
-            txtMess.text = taklkS.talk15Rus[5].ToString();
+            txtMess.text = talks.talk15Rus[5];
         }
         else if (_currentLang == 2)
         {
-            txtMess.text = taklkS.talk15Esp[5].ToString();
+            txtMess.text = talks.talk15Esp[5];
         }
         else
         {
-            txtMess.text = taklkS.talk15Eng[5].ToString();
+            txtMess.text = talks.talk15Eng[5];
         }
 
         yield return new WaitForSeconds(1.5f);
@@ -4704,7 +4701,7 @@ public class GameControllerScript : MonoBehaviour {
 
         yield return new WaitForSeconds(0.25f);
         //1------------
-        txtMess.text = TalkigsScript.PoliceBuildinfString[_currentLang].ToString();
+        txtMess.text = TalkigsScript.PoliceBuildinfString[_currentLang];
 
         yield return new WaitForSeconds(2f);
 
