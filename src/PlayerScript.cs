@@ -412,7 +412,7 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 	/// Time of the last Update tick. TakeDamageFromBullet also uses it for a small height variation
 	/// of the blood effect.
 	/// </summary>
-	private float time;
+	private float lastTickTime;
 	private bool isShonenHelpMenuExit = false;
 
 	float distPersonForFight ;
@@ -422,12 +422,12 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 	/// than per frame.
 	/// </summary>
 	void Update () {
-		if (time + 0.25f < Time.time) {
+		if (lastTickTime + 0.25f < Time.time) {
 			// Keeps the shooting joystick at the walking joystick's speed, so drawing a firearm
 			// does not change movement speed.
 			joystickShootScript.tmSpeed = joystickScript.tmSpeed;
 			RunIndicator ();
-			time = Time.time;
+			lastTickTime = Time.time;
 
 			// Below three stars, pedestrians stop fleeing once lastTimeCrime plus 7 s per star has
 			// passed. With one star and a crime at t = 100, fleeing ends after t = 107.
@@ -526,7 +526,7 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 		}
 
 		currentHealth -= 10;
-		healthSlider.value = (float)currentHealth / 100f;
+		healthSlider.value = currentHealth / 100f;
 		animControll.SetTrigger ("Slip");
 
 		if(currentHealth <= levelHealthForMessageHelp && !isTextImageMessageHelpShowen) {
@@ -799,10 +799,10 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 		// of it so the hitbox lands. The change in rotation.y is added to the joystick's extra
 		// rotation.
 		if (_personForFight != null && _personForFight.distance < 2.4f ) {
-			float prevAngle = transform.rotation.y;
+			float prevRotationY = transform.rotation.y;
 			transform.LookAt (_personForFight.transform.position + new Vector3 (0, transform.position.y - _personForFight.transform.position.y, 0));
 			transform.position = _personForFight.transform.position - (transform.forward * 1.4f);
-			joystickScript.tmAdditionnalRotation += (prevAngle - transform.rotation.y);
+			joystickScript.tmAdditionnalRotation += (prevRotationY - transform.rotation.y);
 		}
 
 		animControll.SetTrigger (jabStr);
@@ -855,10 +855,10 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 		_IsHeadStrike = true;
 
 		if (_personForFight != null) {
-			float prevAngle = transform.rotation.y;
+			float prevRotationY = transform.rotation.y;
 			transform.LookAt (_personForFight.transform.position + new Vector3 (0, transform.position.y - _personForFight.transform.position.y, 0));
 			transform.position = _personForFight.transform.position - (transform.forward * 1.4f);
-			joystickScript.tmAdditionnalRotation += (prevAngle - transform.rotation.y);
+			joystickScript.tmAdditionnalRotation += (prevRotationY - transform.rotation.y);
 		}
 
 		animControll.speed = 1.2f;
@@ -914,10 +914,10 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 
 
 		if (_personForFight != null && _personForFight.distance < 2.5f ) {
-			float prevAngle = transform.rotation.y;
+			float prevRotationY = transform.rotation.y;
 			transform.LookAt (_personForFight.transform.position + new Vector3 (0, transform.position.y - _personForFight.transform.position.y, 0));
 			transform.position = _personForFight.transform.position - (transform.forward * 1.4f);
-			joystickScript.tmAdditionnalRotation += (prevAngle - transform.rotation.y);
+			joystickScript.tmAdditionnalRotation += (prevRotationY - transform.rotation.y);
 		}
 
 		animControll.SetTrigger (kickStr);
@@ -1076,11 +1076,9 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 	public void SetRadarPoint() {
 		RadarScript.trackedObjects.Clear ();
 
-		GameObject carRadarPoint =GameObject.Find("CarRadarPoint");
-		RadarScript.trackedObjects.Add(carRadarPoint);
+		RadarScript.trackedObjects.Add(GameObject.Find("CarRadarPoint"));
 
-		GameObject carTargetRadarPoint =GameObject.Find("TargetRadarPoint");
-		RadarScript.trackedObjects.Add(carTargetRadarPoint);
+		RadarScript.trackedObjects.Add(GameObject.Find("TargetRadarPoint"));
 
 
 		GetComponentInChildren<RadarScript> ().createRadarObjects ();
@@ -1168,8 +1166,8 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 			}
 		}
 	}
-	void Damage(Transform transform) {
-		StartCoroutine (TakeDamageFromJab (transform));
+	void Damage(Transform transformDamage) {
+		StartCoroutine (TakeDamageFromJab (transformDamage));
 	}
 
 	/// <summary>
@@ -1199,18 +1197,18 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 
 
 	public void UpdateHealthSlider() {
-		healthSlider.value = (float)currentHealth / 100f;
+		healthSlider.value = currentHealth / 100f;
 	}
 	/// <summary>
 	/// A police bullet does 20 damage with no knockback or animation. The blood appears at chest
 	/// height and faces the shooter's grandparent. Death comes at 0 or below on this path.
 	/// </summary>
 	public IEnumerator TakeDamageFromBullet(Transform transformDamage) {
-		bloodParticleSystem.transform.position = (transform.position + new Vector3 (0,1.5f + (time % 3)/15, 0)) - transformDamage.forward * 0.15f ;
+		bloodParticleSystem.transform.position = (transform.position + new Vector3 (0,1.5f + (lastTickTime % 3)/15, 0)) - transformDamage.forward * 0.15f ;
 		bloodParticleSystem.transform.LookAt (transformDamage.parent.parent);
 		bloodParticleSystem.Play ();
 		currentHealth -= 20;
-		healthSlider.value = (float)currentHealth / 100f;
+		healthSlider.value = currentHealth / 100f;
 		if (currentHealth <= 0) {
 			StartCoroutine (TakeDead(transformDamage));
 		} else if(currentHealth <= levelHealthForMessageHelp && !isTextImageMessageHelpShowen) {
@@ -1237,7 +1235,7 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 		GetComponent<Rigidbody> ().AddForce((-transform.forward) * 400,ForceMode.Impulse);
 		strikeAudio.Play ();
 		currentHealth -= 10;
-		healthSlider.value = (float)currentHealth / 100f;
+		healthSlider.value = currentHealth / 100f;
 		if (currentHealth < 0) {
 			StartCoroutine (TakeDead(null));
 		} else {
@@ -1313,7 +1311,7 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 			}
 		}
 		strikeAudio.Play ();
-		healthSlider.value = (float)currentHealth / 100f;
+		healthSlider.value = currentHealth / 100f;
 		if (currentHealth < 0) {
 			StartCoroutine (TakeDead(null));
 		} else {
@@ -1663,8 +1661,7 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 		if (_IsCarControll) {
 			yield return new WaitForSeconds (1.5f);
 		}
-		CarScript[] _list = cars.GetComponentsInChildren<CarScript> ();
-		foreach (CarScript car in _list) {
+		foreach (CarScript car in cars.GetComponentsInChildren<CarScript> ()) {
 			car.positionPlayer = destinationT;
 			if (_IsCarControll) {
 				car.LaunchBackPoliceManInCar ();
@@ -1923,8 +1920,7 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 		joystickScript.enabled = false;
 
 		// The camera jumps to the named scene object and looks at the player at the door.
-		GameObject cameraPoint = GameObject.Find ("WaypointTargetObject");
-		mainCamera.transform.position = cameraPoint.transform.position;
+		mainCamera.transform.position = GameObject.Find ("WaypointTargetObject").transform.position;
 		mainCamera.transform.LookAt (transform);
 		yield return new WaitForSeconds (0.9f);
 
@@ -2091,15 +2087,14 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 		transform.parent = parentMainPlayer;
 		animControll.SetTrigger ("ExitCar");
 
-		SkinnedMeshRenderer[] lSkin = GetComponentsInChildren<SkinnedMeshRenderer> ();
-		foreach (SkinnedMeshRenderer item in lSkin) {
-			item.enabled = true;
+		SkinnedMeshRenderer[] skins = GetComponentsInChildren<SkinnedMeshRenderer> ();
+		foreach (SkinnedMeshRenderer skin in skins) {
+			skin.enabled = true;
 		}
 		transform.position +=  transform.right * 0.2f;
 		transform.position +=  transform.forward * 0.1f;
 
-		GameObject cameraPoint = GameObject.Find ("WaypointTargetObject");
-		mainCamera.transform.position = cameraPoint.transform.position;
+		mainCamera.transform.position = GameObject.Find ("WaypointTargetObject").transform.position;
 		mainCamera.transform.LookAt (_CarGangedForDrive.transform);
 
 		UpButtonNotMoving (true);
@@ -2369,12 +2364,12 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 		yield return new WaitForSeconds (0.05f);
 		bullet.SetActive (false);
 		_IsFindingAimForShoot = false;
-		float maxDist = 1000000f;
+		float nearestDistance = 1000000f;
 		float upperCoef = -1.5f;
 		AimCoordinate = new AimDistance ();
 		foreach (AimDistance aim in AimCoordinateList) {
-			if (aim.distance < maxDist) {
-				maxDist = aim.distance;
+			if (aim.distance < nearestDistance) {
+				nearestDistance = aim.distance;
 				AimCoordinate = aim;
 			}
 		}
@@ -2438,8 +2433,7 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 			pistolMuzzle.SetActive (true);
 			pistolMuzzle.transform.Rotate (Vector3.forward * Random.Range (0f, 360f));
 
-			Vector3 scaleChange = new Vector3 (Random.Range(1.1f, 1.7f), Random.Range(1.1f, 1.7f), 1f);
-				pistolMuzzle.transform.localScale = scaleChange;
+			pistolMuzzle.transform.localScale = new Vector3 (Random.Range(1.1f, 1.7f), Random.Range(1.1f, 1.7f), 1f);
 			shootAudio.Play();
 		} else if (_WeaponState == 3) {
 			currentBulletsRifle--;
@@ -2447,8 +2441,7 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 			rifleMuzzle.SetActive (true);
 			rifleMuzzle.transform.Rotate (Vector3.forward * Random.Range (0f, 360f));
 
-			Vector3 scaleChange = new Vector3 (Random.Range(1.6f, 2.4f), Random.Range(1.6f, 2.4f), 1.5f);
-			rifleMuzzle.transform.localScale = scaleChange;
+			rifleMuzzle.transform.localScale = new Vector3 (Random.Range(1.6f, 2.4f), Random.Range(1.6f, 2.4f), 1.5f);
 			shootRifleAudio.Play();
 		}  else if (_WeaponState == 4) {
 			currentBulletsMachineGan--;
@@ -2456,8 +2449,7 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 			machineGunMuzzle.SetActive (true);
 			machineGunMuzzle.transform.Rotate (Vector3.forward * Random.Range (0f, 360f));
 
-			Vector3 scaleChange = new Vector3 (Random.Range(0.2f, 0.6f), Random.Range(0.2f, 0.6f), 0.15f);
-			machineGunMuzzle.transform.localScale = scaleChange;
+			machineGunMuzzle.transform.localScale = new Vector3 (Random.Range(0.2f, 0.6f), Random.Range(0.2f, 0.6f), 0.15f);
 			shootRifleAudio.Play();
 		}
 		bullet.SetActive (true);
@@ -2639,9 +2631,9 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 		}
 		isReadyFight = exists;
 		if (_personForFight != null && _personForFight.CurrentState < 5) {
-			float prevAngle = transform.rotation.y;
+			float prevRotationY = transform.rotation.y;
 			transform.LookAt (_personForFight.transform.position + new Vector3 (0, transform.position.y - _personForFight.transform.position.y, 0));
-			joystickScript.tmAdditionnalRotation += (prevAngle - transform.rotation.y);
+			joystickScript.tmAdditionnalRotation += (prevRotationY - transform.rotation.y);
 		}
 
 		return exists;
@@ -2752,7 +2744,7 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 
 			strikeAudio.Play ();
 			currentHealth -= 25;
-			healthSlider.value = (float)currentHealth / 100f;
+			healthSlider.value = currentHealth / 100f;
 			if (currentHealth < 0) {
 				StartCoroutine (TakeDead(transformHelicopter));
 			} else {
@@ -2763,7 +2755,7 @@ public class PlayerScript : MonoBehaviour, AppodealAds.Unity.Common.IInterstitia
 		} else {
 			strikeAudio.Play ();
 			currentHealth -= 25;
-			healthSlider.value = (float)currentHealth / 100f;
+			healthSlider.value = currentHealth / 100f;
 			if (currentHealth < 0) {
 				StartCoroutine (TakeDead(transformHelicopter));
 			}
