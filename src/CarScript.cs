@@ -139,13 +139,13 @@ public class CarScript : MonoBehaviour {
 	private Transform positionWayPointInFront;
 	public float      sittingMultyForHieght = 1;
 	private bool      isAccident = false;
-	private bool      isWheelsStopped = true;
+	private bool      wheelScriptsEnabled = true;
 	/// <summary>
-	/// time throttles Update to 0.1 s and time1 gates the 0.5 s pass.
+	/// lastTickTime throttles Update to 0.1 s and lastSlowPassTime gates the 0.5 s pass.
 	/// </summary>
-	private float     time;
-	private float     time1;
-	private float     distance1;
+	private float     lastTickTime;
+	private float     lastSlowPassTime;
+	private float     distanceToPlayer;
 	private float     timeLastBeep;
 	private float     timeLastPassPlay;
 	private float     timeAccident;
@@ -237,21 +237,21 @@ public class CarScript : MonoBehaviour {
 		}
 		// The list includes this transform at index 0, so j == 1 is the first child; it becomes
 		// the front point only if it is tagged WayPointToSeat.
-		Transform[] list1 = this.GetComponentsInChildren<Transform>();
-		int i = 0;
+		Transform[] childTransforms = this.GetComponentsInChildren<Transform>();
+		int seatCount = 0;
 		positionWayPointInFront = this.transform;
-		for (int j = 0; j < list1.GetLength (0); j ++)
+		for (int j = 0; j < childTransforms.GetLength (0); j ++)
 		{
-			if (list1[j].gameObject.tag == "WayPointToSeat")
+			if (childTransforms[j].gameObject.tag == "WayPointToSeat")
 			{
-				if (i < 5)
+				if (seatCount < 5)
 				{
-					wayPointToSeatCarList[i] = list1[j];
-					i ++;
+					wayPointToSeatCarList[seatCount] = childTransforms[j];
+					seatCount ++;
 				}
 				if (j == 1)
 				{
-					positionWayPointInFront = list1[j];
+					positionWayPointInFront = childTransforms[j];
 				}
 			}
 		}
@@ -289,16 +289,16 @@ public class CarScript : MonoBehaviour {
 	}
 	void Update () 
 	{
-		if (time + 0.1f < Time.time) 
+		if (lastTickTime + 0.1f < Time.time) 
 		{
 			// After the player dies the agent halts and nothing else runs.
 			if (PlayerScript._IsDead)
 			{
 				nav.Stop ();
-				time = Time.time;
+				lastTickTime = Time.time;
 				return;
 			}
-			distance1   = Vector3.Distance(this.transform.position, positionPlayer.position);
+			distanceToPlayer   = Vector3.Distance(this.transform.position, positionPlayer.position);
 			// A strike counts on this car when the player's aim position equals the one this car
 			// recorded in OnTriggerEnter; the flag is cleared so one strike costs 15 health only
 			// once.
@@ -323,13 +323,13 @@ public class CarScript : MonoBehaviour {
 				
 					if (driver && driver.activeSelf) 
 					{
-						if (distance1 > 5) 
+						if (distanceToPlayer > 5) 
 						{
 							SetNotReadyForGang();
 							nav.Resume ();
 						}
 					} 
-					else if (distance1 > 80) 
+					else if (distanceToPlayer > 80) 
 					{
 						SetNotReadyForGang();
 						nav.Resume ();
@@ -354,7 +354,7 @@ public class CarScript : MonoBehaviour {
 								nav.Resume();
 								nav.destination = positionPlayer.position;
 								nav.speed       = 10;
-								if (distance1 < 35)
+								if (distanceToPlayer < 35)
 								{
 									nav.Stop ();
 									_IsPoliceCarStopedBeforePlayer = true;
@@ -363,7 +363,7 @@ public class CarScript : MonoBehaviour {
 							}
 							else if (currentCarHealth > 0 && PlayerScript._CurrentStar >= 2)
 							{
-								if (distance1 < 15)
+								if (distanceToPlayer < 15)
 								{
 									nav.Stop ();
 									_IsPoliceCarStopedBeforePlayer = true;
@@ -377,7 +377,7 @@ public class CarScript : MonoBehaviour {
 								}
 							}
 						}
-						else if (distance1 > 100)
+						else if (distanceToPlayer > 100)
 						{
 							
 							_IsPoliceCarStopedBeforePlayer = false;
@@ -402,7 +402,7 @@ public class CarScript : MonoBehaviour {
 					// leaves carFireNav untouched.
 					if (lowPolyMesh != null)
 					{
-						if (distance1 < distanceStartHighMesh)
+						if (distanceToPlayer < distanceStartHighMesh)
 						{
 							if ( isNowLowPoly || !highPolyMesh.activeSelf)
 							{
@@ -418,7 +418,7 @@ public class CarScript : MonoBehaviour {
 							highPolyMesh.SetActive (false);
 							isNowLowPoly  = true;
 						}
-						else if (distance1 < distanceStartVisibleMesh)
+						else if (distanceToPlayer < distanceStartVisibleMesh)
 						{
 							if (!isVisibleLowPoly)
 							{
@@ -439,7 +439,7 @@ public class CarScript : MonoBehaviour {
 							}
 						}
 					}
-					time = Time.time;
+					lastTickTime = Time.time;
 					return;
 				}
 			}
@@ -456,26 +456,26 @@ public class CarScript : MonoBehaviour {
 					nav.Resume();
 					nav.destination = points[currentPoint].position;
 				}
-				if (time1 + 0.5f < Time.time) 
+				if (lastSlowPassTime + 0.5f < Time.time) 
 				{
-					time1 = Time.time;
-					distance1   = Vector3.Distance(this.transform.position, positionPlayer.position);
+					lastSlowPassTime = Time.time;
+					distanceToPlayer   = Vector3.Distance(this.transform.position, positionPlayer.position);
 					// Within 30 units: beep within 15 units at most every 2.5 s, pass sound every
 					// 3 s, wheels spun when moving and more than 5 units away, and the radar
 					// marker shown while the player is on foot with weapon state 0.
-					if (distance1 < 30) 
+					if (distanceToPlayer < 30) 
 					{
-						if (currentCarHealth > 0 &&  !_IsCarForMission  && !_IsReadyForGanged && distance1 < 15 && timeLastBeep + 2.5f < time1)
+						if (currentCarHealth > 0 &&  !_IsCarForMission  && !_IsReadyForGanged && distanceToPlayer < 15 && timeLastBeep + 2.5f < lastSlowPassTime)
 						{
 							carBeep.Play ();
-							timeLastBeep = time1;
+							timeLastBeep = lastSlowPassTime;
 						}
-						if (currentCarHealth > 0 && !_IsCarForMission && !_IsReadyForGanged && timeLastPassPlay + 3f < time1)
+						if (currentCarHealth > 0 && !_IsCarForMission && !_IsReadyForGanged && timeLastPassPlay + 3f < lastSlowPassTime)
 						{
 							carPass.Play();
-							timeLastPassPlay = time1;
+							timeLastPassPlay = lastSlowPassTime;
 						}
-						if (!isAccident && _IsHaveWheel && currentCarHealth > 0 && nav.speed > 0 && distance1 > 5) {
+						if (!isAccident && _IsHaveWheel && currentCarHealth > 0 && nav.speed > 0 && distanceToPlayer > 5) {
 							SetWheelScriplts(true);
 						}
 						if (currentCarHealth > 0 && _CanBeGanged && !_IsOnRadarShown && !PlayerScript._IsCarControll && PlayerScript._WeaponState == 0) 
@@ -574,7 +574,7 @@ public class CarScript : MonoBehaviour {
 				// hides both.
 				if (lowPolyMesh != null)
 				{
-					if (distance1 < distanceStartHighMesh)
+					if (distanceToPlayer < distanceStartHighMesh)
 					{
 						if ( isNowLowPoly || !highPolyMesh.activeSelf)
 						{
@@ -593,7 +593,7 @@ public class CarScript : MonoBehaviour {
 						}
 						isNowLowPoly  = true;
 					}
-					else if (distance1 < distanceStartVisibleMesh)
+					else if (distanceToPlayer < distanceStartVisibleMesh)
 					{
 						if (!isVisibleLowPoly)
 						{
@@ -623,7 +623,7 @@ public class CarScript : MonoBehaviour {
 					}
 				}
 			}
-			time = Time.time;
+			lastTickTime = Time.time;
 		}
 	}
 	void OnTriggerEnter (Collider other)
@@ -637,14 +637,14 @@ public class CarScript : MonoBehaviour {
 			{
 				if (!_IsCarForMission && currentRoadLine)
 				{
-					WayPointCarScript wayTemp = other.gameObject.GetComponent<WayPointCarScript>();
-					if (wayTemp && wayTemp.gameObject.transform.parent.gameObject.Equals (currentRoadLine.gameObject))
+					WayPointCarScript wayPoint = other.gameObject.GetComponent<WayPointCarScript>();
+					if (wayPoint && wayPoint.gameObject.transform.parent.gameObject.Equals (currentRoadLine.gameObject))
 					{
-						if (wayTemp._IsLowSpeedBeforeAction)
+						if (wayPoint._IsLowSpeedBeforeAction)
 						{
 							nav.speed = 10;
 						}
-						else if (wayTemp._IsUpSpeed)
+						else if (wayPoint._IsUpSpeed)
 						{
 							nav.speed = _SpeedNavStart;
 						}
@@ -664,8 +664,8 @@ public class CarScript : MonoBehaviour {
 						{
 							currentPoint      = 0;
 							IsOnCrossRoad	  = true;
-							int sizeLine      = currentRoadLine.finishRoadLineList.Count;
-							if (sizeLine > 0)
+							int finishLineCount      = currentRoadLine.finishRoadLineList.Count;
+							if (finishLineCount > 0)
 							{
 								if (currentNextRoadLine != null)
 								{
@@ -674,17 +674,17 @@ public class CarScript : MonoBehaviour {
 								}
 								else 
 								{
-									currentRoadLine = currentRoadLine.finishRoadLineList[Random.Range(0,sizeLine)];
+									currentRoadLine = currentRoadLine.finishRoadLineList[Random.Range(0,finishLineCount)];
 								}
 								points          = currentRoadLine.pointList;
 							}
 							TurnWheels(points[currentPoint], true);
-							if (IsCrossRoadBusy (wayTemp.CrossRoadObject))
+							if (IsCrossRoadBusy (wayPoint.CrossRoadObject))
 							{
 								// Waiting reuses the accident timer with a 2 s wait but leaves
 								// isAccident false, so only the crossroad poll in Update restarts
 								// the car.
-								crossRoad                = wayTemp.CrossRoadObject;
+								crossRoad                = wayPoint.CrossRoadObject;
 								IsWaitWhileCrossRoadBusy = true;
 								lastTimeCrossWait        = Time.time;
 								nav.acceleration = 2000;
@@ -696,8 +696,8 @@ public class CarScript : MonoBehaviour {
 							}
 							else 
 							{
-								GoInCrossRoad(wayTemp.CrossRoadObject);
-								crossRoad = wayTemp.CrossRoadObject;
+								GoInCrossRoad(wayPoint.CrossRoadObject);
+								crossRoad = wayPoint.CrossRoadObject;
 							}
 						}
 						else
@@ -812,7 +812,7 @@ public class CarScript : MonoBehaviour {
 			{
 				if (currentCarHealth > 0 && other.gameObject.tag == "BulletPlayer"  && this.GetComponentInChildren<Renderer>().isVisible)
 				{
-					lastAimCoordinate = new AimDistance(this.transform.position, distance1, false, false);
+					lastAimCoordinate = new AimDistance(this.transform.position, distanceToPlayer, false, false);
 					PlayerScript.AimCoordinateList.Add(lastAimCoordinate);
 				}
 			}
@@ -824,22 +824,22 @@ public class CarScript : MonoBehaviour {
 	/// </summary>
 	public IEnumerator LaunchPoliceManFromCar()
 	{
-		float dist = 0;
+		float offsetX = 0;
 		yield return new WaitForSeconds(1);
 		PoliceWalkScript._IsPoliceLaunchedFromCar = true;
 		foreach (GameObject policeMan in policeManInCar) 
 		{
 			if (!policeMan.GetComponent<PoliceWalkScript>().isDead)
 			{
-				if (dist == 1.5f)
+				if (offsetX == 1.5f)
 				{
-					dist = -1.5f;
+					offsetX = -1.5f;
 				}
 				else 
 				{
-					dist = 1.5f;
+					offsetX = 1.5f;
 				}
-				policeMan.transform.position = this.transform.position + new Vector3(dist, 0, 0);
+				policeMan.transform.position = this.transform.position + new Vector3(offsetX, 0, 0);
 				policeMan.SetActive (true);
 			}
 			yield return new WaitForSeconds(0.7f);
@@ -972,9 +972,9 @@ public class CarScript : MonoBehaviour {
 	{
 		// The cached flag holds the last value applied, so a repeated call with the same value
 		// does nothing.
-		if (_IsHaveWheel && isWheelsStopped != value) 
+		if (_IsHaveWheel && wheelScriptsEnabled != value) 
 		{
-			isWheelsStopped = value;
+			wheelScriptsEnabled = value;
 			foreach (WheelCarScript wheel in wheels) 
 			{
 				wheel.enabled = value;
@@ -1071,8 +1071,7 @@ public class CarScript : MonoBehaviour {
 			_DirectionMoving = currentRoadLine._DirectionMoving;
 			for (int i = 0; i < points.GetLength(0); i ++) 
 			{
-				float tempD = Vector3.Distance (points [i].position, positionPlayer.position);
-				if (tempD <= distanceStartVisibleMesh) 
+				if (Vector3.Distance (points [i].position, positionPlayer.position) <= distanceStartVisibleMesh) 
 				{
 					if (i > 0) 
 					{
