@@ -37,7 +37,7 @@ public class WalkinPersonScript : MonoBehaviour {
 	
 	public GameObject highPolyMesh, lowPolyMesh;
 	public bool isNowLowPoly;
-	private float speedCurrent;
+	private float walkSpeed;
 	
 	public GameObject knife,
 		pistol, bullet, bulletPosition, bulletMag;
@@ -55,8 +55,8 @@ public class WalkinPersonScript : MonoBehaviour {
 	public bool isReadyKnife=false;
 	
 	//For optimization, waitfor variable
-	private float time;
-	private float time1;
+	private float lastAnimationTime;
+	private float lastStatePassTime;
 	public float distance;
 	private float mainPlayerLastPosition, mainPlayerCurrentPosition;
 	
@@ -168,7 +168,7 @@ public class WalkinPersonScript : MonoBehaviour {
 		anim = GetComponent<Animator>();
 		destinationPlayer = GameObject.Find("MainPlayer").transform;
 		nav = GetComponent<NavMeshAgent>();
-		speedCurrent=nav.speed;
+		walkSpeed=nav.speed;
 		if(bulletMag!=null && bulletsMagCount>0){
 			bulletMag.SetActive(false);
 		}
@@ -246,17 +246,17 @@ public class WalkinPersonScript : MonoBehaviour {
 		if(PlayerScript._IsDead){CurrentState=0;SetCurrentAnimation(); return;}
 		
 		//Set current state if needs
-		if(time+0.08f<Time.time){
+		if(lastAnimationTime+0.08f<Time.time){
 			SetCurrentAnimation();
-			time=Time.time;
+			lastAnimationTime=Time.time;
 		}
 		
-		if(time1+0.15f<Time.time)
+		if(lastStatePassTime+0.15f<Time.time)
 		{
 			if (CurrentState < 5)
 			{
-				time1=Time.time;
-				time=time1;
+				lastStatePassTime=Time.time;
+				lastAnimationTime=lastStatePassTime;
 				
 				//Check distance to player
 				distance = Vector3.Distance(transform.position, destinationPlayer.position);
@@ -300,10 +300,10 @@ public class WalkinPersonScript : MonoBehaviour {
 				}else if(!canFight && !isHavePistol && !isHaveKnife){ //For strickedd person
 					if(needRun && distance<distanceStartRunAway && pointsForEscape!=null && !_IsRunAway)
 					{
-						Transform p=GetPointForEscape(destinationPlayer.position);
-						if(p!=null)
+						Transform escapePoint=GetPointForEscape(destinationPlayer.position);
+						if(escapePoint!=null)
 						{
-							nav.destination = p.position;
+							nav.destination = escapePoint.position;
 						}
 						CurrentState=2;
 						_IsRunAway=true;
@@ -536,15 +536,15 @@ public class WalkinPersonScript : MonoBehaviour {
 					{
 						currentPoint = 0;
 						//Road have other road on area
-						int randLine=lineList[currentLine].GetComponent<RoadLineScript>().finishRoadLineList.Count;
-						if(randLine>0)
+						int finishLineCount=lineList[currentLine].GetComponent<RoadLineScript>().finishRoadLineList.Count;
+						if(finishLineCount>0)
 						{
 							if(currentNextLine!=null)
 							{
 								currentLine=0;
 								lineList[currentLine]=currentNextLine.gameObject;
 							}else{
-								lineList[currentLine]=(lineList[currentLine].GetComponent<RoadLineScript>().finishRoadLineList[Random.Range(0,randLine)]).gameObject;
+								lineList[currentLine]=(lineList[currentLine].GetComponent<RoadLineScript>().finishRoadLineList[Random.Range(0,finishLineCount)]).gameObject;
 							}
 							points = lineList[currentLine].GetComponent<RoadLineScript>().pointList;
 						}
@@ -817,17 +817,17 @@ public class WalkinPersonScript : MonoBehaviour {
 				this.GetComponent<WalkinPersonScript>().enabled=false;
 			}
 			
-			GameObject[] gLists=GameObject.FindGameObjectsWithTag("Enemy");
-			foreach(GameObject g in gLists){
-				if(g.GetComponent<WalkinPersonScript>() 
-				   && !g.GetComponent<WalkinPersonScript>().isDead)
+			GameObject[] enemies=GameObject.FindGameObjectsWithTag("Enemy");
+			foreach(GameObject enemy in enemies){
+				if(enemy.GetComponent<WalkinPersonScript>() 
+				   && !enemy.GetComponent<WalkinPersonScript>().isDead)
 				{
-					if( g.GetComponent<PoliceWalkScript>() ){
-						g.GetComponent<PoliceWalkScript>().enabled=true;
+					if( enemy.GetComponent<PoliceWalkScript>() ){
+						enemy.GetComponent<PoliceWalkScript>().enabled=true;
 					}
 					
-					if(g.GetComponent<WalkinPersonScript>()){
-						g.GetComponent<WalkinPersonScript>().enabled=false;
+					if(enemy.GetComponent<WalkinPersonScript>()){
+						enemy.GetComponent<WalkinPersonScript>().enabled=false;
 					}
 				}
 			}
@@ -895,7 +895,7 @@ public class WalkinPersonScript : MonoBehaviour {
 			}
 			
 			nav.enabled = true;
-			nav.speed=speedCurrent*3f;
+			nav.speed=walkSpeed*3f;
 			nav.Resume();
 			
 		}else if(CurrentState==1){
@@ -905,7 +905,7 @@ public class WalkinPersonScript : MonoBehaviour {
 				}
 			}
 			nav.enabled = true;
-			nav.speed=speedCurrent;
+			nav.speed=walkSpeed;
 			if(currentPoint<points.GetLength(0))
 			{
 				nav.destination = points[currentPoint].position;
