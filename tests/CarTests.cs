@@ -1,4 +1,4 @@
-// J13 cars: a bumped takeable car is readied, SitInCar takes it, the car joystick and pedals drive it,
+// Cars: a bumped takeable car is readied, SitInCar takes it, the car joystick and pedals drive it,
 // fuel falls and the gas station refuels it, SitInCar again gets out.
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// J10 walking and running, J11 fist, kick and bat fights, J12 weapons, J14 damage and death, J19 zombie mode.
+// Walking and running, fist, kick and bat fights, weapons, damage and death, zombie mode.
 using System.IO;
 using System.Linq;
 using UnityEngine;

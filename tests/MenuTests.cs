@@ -1,4 +1,4 @@
-// J3 language, J4 save and load, J5 delete game, J6 offers, J7 ads, J18 pause.
+// Language, save and load, delete game, offers, ads, pause.
 using System.IO;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// J8 mission way point and J9 mission dialogues, through scene 0 as the start program builds it.
+// Mission way point and mission dialogues, through scene 0 as the start program builds it.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -36,7 +36,7 @@ public class MissionTests
 		Scene.Run("talk " + n);
 		Scene.RunUntil(() =>
 		{
-			for (int i = 0; i < 2; i++)
+			for (int i = 0; i < texts.Length; i++)
 			{
 				if (canvas.activeSelf && texts[i].text.Length > 0 && texts[i].text != last[i])
 				{
@@ -51,17 +51,17 @@ public class MissionTests
 	}
 
 	/// <summary>The first lines of TalkigsScript's talkN array in that language, or its static message.</summary>
-	static string[] Lines(string text, int lang, int count)
+	static string[] Lines(string fieldName, int lang, int count)
 	{
-		System.Reflection.FieldInfo field = typeof(TalkigsScript).GetField(text + new[] { "Eng", "Rus", "Esp" }[lang]);
+		System.Reflection.FieldInfo field = typeof(TalkigsScript).GetField(fieldName + new[] { "Eng", "Rus", "Esp" }[lang]);
 		if (field != null)
 		{
 			return ((string[])field.GetValue(Scene.Find("GameController").GetComponent<TalkigsScript>())).Take(count).ToArray();
 		}
-		return new[] { ((string[])typeof(TalkigsScript).GetField(text).GetValue(null))[lang] };
+		return new[] { ((string[])typeof(TalkigsScript).GetField(fieldName).GetValue(null))[lang] };
 	}
 
-	// ---- J8
+	// ---- mission way point
 
 	[Fact]
 	public void NextWayPointMovesTargetDoorArrowTextRadarAndMapMarkers()
@@ -140,7 +140,7 @@ public class MissionTests
 		Assert.Equal(expected, Text("Mission"));
 	}
 
-	// ---- J9
+	// ---- mission dialogues
 
 	[Fact]
 	public void ALongDialogueShowsItsLinesThenReturnsToTheCityAtItsWayPoint()
@@ -209,7 +209,7 @@ public class MissionTests
 	[InlineData(18, 1, "talk14", 4, 31, -200000, true, true, "MissionPistolSuperMarketCollider")]
 	[InlineData(19, 2, "talk15", 6, 33, 10000, true, true, null)]
 	[InlineData(20, 0, "PoliceBuildinfString", 1, 34, 0, false, false, null)]
-	public void EachDialogueEndsAtItsWayPoint(int n, int lang, string text, int count, int wayPoint, int money, bool hidesHouse,
+	public void EachDialogueEndsAtItsWayPoint(int n, int lang, string fieldName, int count, int wayPoint, int money, bool hidesHouse,
 		bool ad, string collider)
 	{
 		StartGame(lang);
@@ -217,7 +217,7 @@ public class MissionTests
 
 		List<string> lines = Talk(n);
 
-		Assert.Equal(Lines(text, lang, count), lines);
+		Assert.Equal(Lines(fieldName, lang, count), lines);
 		Assert.Equal(wayPoint, GameControllerScript._currentWayPoint);
 		Assert.Equal(Pos("WayPtn" + (wayPoint + 1)), Pos("TargetRadarPoint"));
 		Assert.Equal(money, PlayerScript.currentMoney);
@@ -234,15 +234,15 @@ public class MissionTests
 	[Theory]
 	[InlineData(7, "talk6")]
 	[InlineData(16, "talk13")]
-	public void AWreckedMissionCarTakesThePayBackAndChangesTheFirstLine(int n, string text)
+	public void AWreckedMissionCarTakesThePayBackAndChangesTheFirstLine(int n, string fieldName)
 	{
 		StartGame(0);
 		CarPlayerScript.MissionCarHealth = 0;
 
 		List<string> lines = Talk(n);
 
-		Assert.Equal(Lines(text, 0, 6)[5], lines[0]);
-		Assert.Equal(Lines(text, 0, 5).Skip(1), lines.Skip(1));
+		Assert.Equal(Lines(fieldName, 0, 6)[5], lines[0]);
+		Assert.Equal(Lines(fieldName, 0, 5).Skip(1), lines.Skip(1));
 		Assert.Equal(0, PlayerScript.currentMoney);
 	}
 

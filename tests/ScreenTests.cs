@@ -1,4 +1,4 @@
-// J1 start and J2 screens, through scene 0 as the start program builds it.
+// Start and screens, through scene 0 as the start program builds it.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// J15 wanted level and police, J16 car traffic, J17 pedestrians.
+// Wanted level and police, car traffic, pedestrians.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -40,7 +40,7 @@ public class TrafficTests
 		WalkinPersonScript.needRun = true;
 	}
 
-	// ---- J15
+	// ---- wanted level and police
 
 	[Fact]
 	public void AShotPasserbyBringsThreeStarsAndAPoliceCarWhoseOfficersShootThePlayer()
@@ -136,7 +136,7 @@ public class TrafficTests
 		Assert.Equal(3, PlayerScript._CurrentStar);
 	}
 
-	// ---- J16
+	// ---- car traffic
 
 	[Fact]
 	public void CarsComeNearThePlayerDriveTheirLaneTakeTheNextOverTheCrossroadAndLeaveOutOfView()
@@ -323,7 +323,7 @@ public class TrafficTests
 		Assert.Equal(2, car.currentPoint);
 	}
 
-	// ---- J17
+	// ---- pedestrians
 
 	[Fact]
 	public void PeopleComeOntoTheWalkwaysAndWalkAndAKilledOneDropsLootAndComesBack()
@@ -331,9 +331,9 @@ public class TrafficTests
 		Play(false);
 		WalkinPersonScript walker = Get<WalkinPersonScript>("Walker");
 		Assert.True(Scene.RunUntil(() => walker.gameObject.activeSelf, 30));
-		WalkinPersonScript[] out_ = Scene.Find("People").GetComponentsInChildren<WalkinPersonScript>();
-		Assert.InRange(out_.Length, 1, TrafficPeopleController.QuantityPeopleMax);
-		Assert.All(out_, p => Assert.StartsWith("Walk", p.lineList[0].name));
+		WalkinPersonScript[] peopleOut = Scene.Find("People").GetComponentsInChildren<WalkinPersonScript>();
+		Assert.InRange(peopleOut.Length, 1, TrafficPeopleController.QuantityPeopleMax);
+		Assert.All(peopleOut, p => Assert.StartsWith("Walk", p.lineList[0].name));
 		Vector3 was = walker.transform.position;
 		Scene.Run("wait 1");
 		Assert.NotEqual(was, walker.transform.position);
