@@ -25,39 +25,39 @@ public static class Host
 
 	public static string Execute(string line)
 	{
-		string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-		if (w.Length == 0 || w[0].StartsWith("#"))
+		string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || words[0].StartsWith("#"))
 		{
 			return string.Empty;
 		}
-		switch (w[0])
+		switch (words[0])
 		{
 			case "send":
-				GameObject target = Find(w[1]);
+				GameObject target = Find(words[1]);
 				if (target == null)
 				{
-					return "no object " + w[1] + "\n";
+					return "no object " + words[1] + "\n";
 				}
-				if (w.Length > 3)
+				if (words.Length > 3)
 				{
-					target.SendMessage(w[2], Argument(w[3]));
+					target.SendMessage(words[2], Argument(words[3]));
 				}
 				else
 				{
-					target.SendMessage(w[2]);
+					target.SendMessage(words[2]);
 				}
 				EngineHost.Frame();
 				break;
 			case "stick":
 			case "release":
-				ETCJoystick stick = Find(w[1]) != null ? Find(w[1]).GetComponent<ETCJoystick>() : null;
+				ETCJoystick stick = Find(words[1]) != null ? Find(words[1]).GetComponent<ETCJoystick>() : null;
 				if (stick == null)
 				{
-					return "no joystick " + w[1] + "\n";
+					return "no joystick " + words[1] + "\n";
 				}
-				if (w[0] == "stick")
+				if (words[0] == "stick")
 				{
-					stick.Hold(Number(w[2]), Number(w[3]));
+					stick.Hold(Number(words[2]), Number(words[3]));
 				}
 				else
 				{
@@ -65,10 +65,10 @@ public static class Host
 				}
 				break;
 			case "wait":
-				EngineHost.Run(Number(w[1]));
+				EngineHost.Run(Number(words[1]));
 				break;
 			case "talk":
-				StartTalking(int.Parse(w[1]));
+				StartTalking(int.Parse(words[1]));
 				break;
 			case "helicopter":
 				PlayerScript player = Find("MainPlayer").GetComponent<PlayerScript>();
@@ -76,7 +76,7 @@ public static class Host
 				EngineHost.Frame();
 				break;
 			case "pause":
-				EngineHost.Pause(bool.Parse(w[1]));
+				EngineHost.Pause(bool.Parse(words[1]));
 				break;
 			case "show":
 				return Show();
@@ -84,15 +84,14 @@ public static class Host
 				Application.Quit();
 				break;
 			default:
-				return "unknown command " + w[0] + "\n";
+				return "unknown command " + words[0] + "\n";
 		}
 		return string.Empty;
 	}
 
 	static object Argument(string word)
 	{
-		bool b;
-		if (bool.TryParse(word, out b))
+		if (bool.TryParse(word, out bool b))
 		{
 			return b;
 		}

@@ -426,11 +426,10 @@ public static class SceneZero
 		GameObject car = Obj(name, pair != null ? pair : container, 50, 0, -20);
 		car.layer = LayerMask.NameToLayer("Car");
 		// The first child is the front seat point.
-		GameObject[] seats = new GameObject[5];
 		float[,] seatXZ = { { 0, 3 }, { -1.5f, 1.5f }, { -1.5f, 0.5f }, { -1.2f, 0 }, { -1.5f, -2 } };
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < seatXZ.GetLength(0); i++)
 		{
-			seats[i] = Obj("Seat" + i, car, seatXZ[i, 0], 0, seatXZ[i, 1], "WayPointToSeat");
+			Obj("Seat" + i, car, seatXZ[i, 0], 0, seatXZ[i, 1], "WayPointToSeat");
 		}
 		CarScript cs = car.AddComponent<CarScript>();
 		NavMeshAgent nav = car.AddComponent<NavMeshAgent>();

@@ -53,7 +53,7 @@ namespace AppodealAds.Unity.Api
 		public const int REWARDED_VIDEO = 4;
 		public const int NON_SKIPPABLE_VIDEO = 8;
 
-		static int initialised;
+		static int initialisedTypes;
 		static IInterstitialAdListener interstitial;
 		static ISkippableVideoAdListener skippable;
 		static IRewardedVideoAdListener rewarded;
@@ -62,20 +62,20 @@ namespace AppodealAds.Unity.Api
 		public static void disableLocationPermissionCheck() { }
 
 		/// <summary>Remembers the ad types (bit flags) until the next initialize.</summary>
-		public static void initialize(string appKey, int adTypes) => initialised = adTypes;
+		public static void initialize(string appKey, int adTypes) => initialisedTypes = adTypes;
 
 		public static void setInterstitialCallbacks(IInterstitialAdListener listener) => interstitial = listener;
 		public static void setSkippableVideoCallbacks(ISkippableVideoAdListener listener) => skippable = listener;
 		public static void setRewardedVideoCallbacks(IRewardedVideoAdListener listener) => rewarded = listener;
 		public static void setNonSkippableVideoCallbacks(INonSkippableVideoAdListener listener) => nonSkippable = listener;
 
-		public static bool isLoaded(int adTypes) => (initialised & adTypes) != 0;
+		public static bool isLoaded(int adTypes) => (initialisedTypes & adTypes) != 0;
 
 		/// <summary>Shows the first initialised type among adTypes: its listener hears Shown, then
 		/// (non-skippable video) Finished, then Closed. False when no such type was initialised.</summary>
 		public static bool show(int adTypes)
 		{
-			int type = initialised & adTypes;
+			int type = initialisedTypes & adTypes;
 			if ((type & INTERSTITIAL) != 0)
 			{
 				interstitial?.onInterstitialShown();
