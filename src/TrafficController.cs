@@ -55,23 +55,23 @@ public class TrafficController : MonoBehaviour {
 	void Start () {
 		// Delays the first poll, so with the half-second gap Update first acts about 2.5 seconds
 		// after start.
-		time = Time.time + 2f;
+		timeLastPoll = Time.time + 2f;
 	}
 	
-	float time;
-	float time3;
+	float timeLastPoll;
+	float timeLastQuotaUpdate;
 	float timeArise;
 
 	// Update is called once per frame
 	void Update () {
-		if (time + 0.500f < Time.time)
+		if (timeLastPoll + 0.500f < Time.time)
 		{
 			// Stays null until CountAllLines finishes, and the time pushed two seconds ahead keeps
 			// the next frames from starting another coroutine; if the car container has no
 			// children it stays null and the coroutine is started again every 2.5 seconds.
 			if (CarScriptList==null) 
 			{
-				time = Time.time + 2f;
+				timeLastPoll = Time.time + 2f;
 				StartCoroutine(CountAllLines());
 			}
 			else 
@@ -103,7 +103,7 @@ public class TrafficController : MonoBehaviour {
 			}
 
 
-			if (time3 + 3f < Time.time) 
+			if (timeLastQuotaUpdate + 3f < Time.time) 
 			{
 				// Only active pedestrians are found, because GetComponentsInChildren skips
 				// inactive children by default.
@@ -139,10 +139,10 @@ public class TrafficController : MonoBehaviour {
 					QuantityCars = 1;
 				}
 
-				time3 = Time.time;
+				timeLastQuotaUpdate = Time.time;
 			}
 
-			time = Time.time;
+			timeLastPoll = Time.time;
 			}
 		}
 	}
@@ -241,11 +241,11 @@ public class TrafficController : MonoBehaviour {
 		if (carForAriseList.Count > 0) {
 
 			// If no lane beats 1000 units, index 0 is used and no predecessor start is tried.
-			float d = 1000f;
-			float d2 = 0f;
-			int roadLineWithPlayerID = 0;
+			float nearestDistance = 1000f;
+			float lineDistance = 0f;
+			int nearestLineIndex = 0;
 		
-			int roadLineForArisedID = -1;
+			int startLineIndex = -1;
 
 			int quantityRoadLine = RoadLineScriptList.GetLength(0);
 
@@ -259,11 +259,11 @@ public class TrafficController : MonoBehaviour {
 				for (int i = 0; i < quantityRoadLine; i++) {
 						if (!IsBehindPoint (RoadLineScriptList [i].pointList [0], PlayerTransform)) 
 						{
-							d2 = Vector3.Distance (RoadLineScriptList [i].pointList [0].position, PlayerTransform.position);
+							lineDistance = Vector3.Distance (RoadLineScriptList [i].pointList [0].position, PlayerTransform.position);
 
-							if (d2 < d) {
-								d = d2;
-								roadLineWithPlayerID = i;
+							if (lineDistance < nearestDistance) {
+								nearestDistance = lineDistance;
+								nearestLineIndex = i;
 							}
 						}
 				}
@@ -271,36 +271,36 @@ public class TrafficController : MonoBehaviour {
 			else {
 				for (int i = 0; i < quantityRoadLine; i++) {
 					if (isFromFinishPoint) {
-						d2 = Vector3.Distance (RoadLineScriptList [i].pointList [RoadLineScriptList [i].pointList.GetLength(0)-1].position, PlayerTransform.position);
+						lineDistance = Vector3.Distance (RoadLineScriptList [i].pointList [RoadLineScriptList [i].pointList.GetLength(0)-1].position, PlayerTransform.position);
 
 					}
 					else {
-						d2 = Vector3.Distance (RoadLineScriptList [i].pointList [0].position, PlayerTransform.position);
+						lineDistance = Vector3.Distance (RoadLineScriptList [i].pointList [0].position, PlayerTransform.position);
 
 					}
 
-					if (d2 < d) {
-						d = d2;
-						roadLineWithPlayerID = i;
+					if (lineDistance < nearestDistance) {
+						nearestDistance = lineDistance;
+						nearestLineIndex = i;
 					}
 
 
 				}
 			}
 
-			if (d < CarScript.distanceStartVisibleMesh) 
+			if (nearestDistance < CarScript.distanceStartVisibleMesh) 
 			{
 					if ((!isFromFinishPoint
-							&& (CarScript.distanceStartVisibleMesh >= Vector3.Distance(RoadLineScriptList[roadLineWithPlayerID].pointList[0].position, PlayerTransform.position)))
+							&& (CarScript.distanceStartVisibleMesh >= Vector3.Distance(RoadLineScriptList[nearestLineIndex].pointList[0].position, PlayerTransform.position)))
 						|| (isFromFinishPoint 
-							&& (CarScript.distanceStartVisibleMesh >= Vector3.Distance(RoadLineScriptList[roadLineWithPlayerID].pointList[0].position, PlayerTransform.position))))
-						if (RoadLineScriptList[roadLineWithPlayerID].startRoadLineList.Count > 0) 
+							&& (CarScript.distanceStartVisibleMesh >= Vector3.Distance(RoadLineScriptList[nearestLineIndex].pointList[0].position, PlayerTransform.position))))
+						if (RoadLineScriptList[nearestLineIndex].startRoadLineList.Count > 0) 
 					{
-						int roadLineRandom = Random.Range(0, RoadLineScriptList[roadLineWithPlayerID].startRoadLineList.Count);
+						int roadLineRandom = Random.Range(0, RoadLineScriptList[nearestLineIndex].startRoadLineList.Count);
 						for (int i = 0; i < quantityRoadLine; i++) {
 							// Turns the chosen predecessor into its index in RoadLineScriptList.
-							if (RoadLineScriptList[roadLineWithPlayerID].startRoadLineList[roadLineRandom].Equals(RoadLineScriptList[i]))	 {
-								roadLineForArisedID = i;
+							if (RoadLineScriptList[nearestLineIndex].startRoadLineList[roadLineRandom].Equals(RoadLineScriptList[i]))	 {
+								startLineIndex = i;
 								break;
 							}
 						}
@@ -308,22 +308,22 @@ public class TrafficController : MonoBehaviour {
 			}
 
 			// The integer Random.Range excludes its upper bound, so every idle car can be picked.
-			int carIDforArdeSelected = Random.Range(0, carForAriseList.Count);
-			if (roadLineForArisedID < 0) {
-				carForAriseList [carIDforArdeSelected].SetCarOnRoadLine (RoadLineScriptList [roadLineWithPlayerID], null);
+			int pickedCarIndex = Random.Range(0, carForAriseList.Count);
+			if (startLineIndex < 0) {
+				carForAriseList [pickedCarIndex].SetCarOnRoadLine (RoadLineScriptList [nearestLineIndex], null);
 			} else 
 			{
-				carForAriseList [carIDforArdeSelected].SetCarOnRoadLine (RoadLineScriptList [roadLineForArisedID], RoadLineScriptList [roadLineWithPlayerID]);
+				carForAriseList [pickedCarIndex].SetCarOnRoadLine (RoadLineScriptList [startLineIndex], RoadLineScriptList [nearestLineIndex]);
 
 			}
 
 			// Both timestamps restart now, so the six-second hold in Update counts from this
 			// arrival.
-			carForAriseList [carIDforArdeSelected].timeArise = Time.time;
-			carForAriseList [carIDforArdeSelected].timeLastInvisible = Time.time;
+			carForAriseList [pickedCarIndex].timeArise = Time.time;
+			carForAriseList [pickedCarIndex].timeLastInvisible = Time.time;
 
 
-			currentCarList.Add (carForAriseList [carIDforArdeSelected]);
+			currentCarList.Add (carForAriseList [pickedCarIndex]);
 
 			carForAriseList.Clear();
 			timeArise = Time.time;

@@ -36,22 +36,22 @@ public class TrafficPeopleController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// The first poll happens about 2.5 seconds after start.
-		time = Time.time + 2f;
+		timeLastPoll = Time.time + 2f;
 	}
 	
-	float time;
-	float time3;
+	float timeLastPoll;
+	float timeLastQuotaUpdate;
 	float timeArise;
 
 	// Update is called once per frame
 	void Update () {
-		if (time + 0.500f < Time.time)
+		if (timeLastPoll + 0.500f < Time.time)
 		{
 			// Stays null until CountAllLines ends, or permanently if the container has no
 			// children, in which case the coroutine starts again every 2.5 seconds.
 			if (PeopleScriptList==null) 
 			{
-				time = Time.time + 2f;
+				timeLastPoll = Time.time + 2f;
 				StartCoroutine(CountAllLines());
 			}
 			else 
@@ -81,7 +81,7 @@ public class TrafficPeopleController : MonoBehaviour {
 				}
 				
 
-				if (time3 + 3f < Time.time) 
+				if (timeLastQuotaUpdate + 3f < Time.time) 
 				{
 					// The cap is 5 normally, 2 at three or four stars, and 0 above four stars.
 					if (PlayerScript._CurrentStar > 4){
@@ -94,10 +94,10 @@ public class TrafficPeopleController : MonoBehaviour {
 						QuantityPeopleMax = 5;
 					}
 
-					time3 = Time.time;
+					timeLastQuotaUpdate = Time.time;
 				}
 
-				time = Time.time;
+				timeLastPoll = Time.time;
 		}
 		}
 	}
@@ -187,11 +187,11 @@ public class TrafficPeopleController : MonoBehaviour {
 
 		if (peopleForAriseList.Count > 0) {
 
-			float d = 1000f;
-			float d2 = 0f;
-			int roadLineWithPlayerID = 0;
+			float nearestDistance = 1000f;
+			float lineDistance = 0f;
+			int nearestLineIndex = 0;
 
-			int roadLineForArisedID = -1;
+			int startLineIndex = -1;
 
 			int quantityRoadLine = RoadLineScriptList.GetLength(0);
 
@@ -205,11 +205,11 @@ public class TrafficPeopleController : MonoBehaviour {
 				for (int i = 0; i < quantityRoadLine; i++) {
 					if (!TrafficController.IsBehindPoint (RoadLineScriptList [i].pointList [0], PlayerTransform)) 
 					{
-						d2 = Vector3.Distance (RoadLineScriptList [i].pointList [0].position, PlayerTransform.position);
+						lineDistance = Vector3.Distance (RoadLineScriptList [i].pointList [0].position, PlayerTransform.position);
 
-						if (d2 < d) {
-							d = d2;
-							roadLineWithPlayerID = i;
+						if (lineDistance < nearestDistance) {
+							nearestDistance = lineDistance;
+							nearestLineIndex = i;
 						}
 					}
 				}
@@ -217,33 +217,33 @@ public class TrafficPeopleController : MonoBehaviour {
 			else {
 				for (int i = 0; i < quantityRoadLine; i++) {
 					if (isFromFinishPoint) {
-						d2 = Vector3.Distance (RoadLineScriptList [i].pointList [RoadLineScriptList [i].pointList.GetLength(0)-1].position, PlayerTransform.position);
+						lineDistance = Vector3.Distance (RoadLineScriptList [i].pointList [RoadLineScriptList [i].pointList.GetLength(0)-1].position, PlayerTransform.position);
 					}
 					else {
-						d2 = Vector3.Distance (RoadLineScriptList [i].pointList [0].position, PlayerTransform.position);
+						lineDistance = Vector3.Distance (RoadLineScriptList [i].pointList [0].position, PlayerTransform.position);
 					}
 
-					if (d2 < d) {
-						d = d2;
-						roadLineWithPlayerID = i;
+					if (lineDistance < nearestDistance) {
+						nearestDistance = lineDistance;
+						nearestLineIndex = i;
 					}
 				}
 			}
 
-			if (d < WalkinPersonScript.distanceStartVisibleMesh) 
+			if (nearestDistance < WalkinPersonScript.distanceStartVisibleMesh) 
 			{
 					// When measuring to first points, the nearest lane is already in range, so a
 					// predecessor start is always tried; when measuring to last points, that
 					// lane's first point must also be in range.
 					if (!isFromFinishPoint 
 						|| (isFromFinishPoint 
-							&& (WalkinPersonScript.distanceStartVisibleMesh >= Vector3.Distance(RoadLineScriptList[roadLineWithPlayerID].pointList[0].position, PlayerTransform.position))))
-						if (RoadLineScriptList[roadLineWithPlayerID].startRoadLineList.Count > 0) 
+							&& (WalkinPersonScript.distanceStartVisibleMesh >= Vector3.Distance(RoadLineScriptList[nearestLineIndex].pointList[0].position, PlayerTransform.position))))
+						if (RoadLineScriptList[nearestLineIndex].startRoadLineList.Count > 0) 
 					{
-						int roadLineRandom = Random.Range(0, RoadLineScriptList[roadLineWithPlayerID].startRoadLineList.Count);
+						int roadLineRandom = Random.Range(0, RoadLineScriptList[nearestLineIndex].startRoadLineList.Count);
 						for (int i = 0; i < quantityRoadLine; i++) {
-							if (RoadLineScriptList[roadLineWithPlayerID].startRoadLineList[roadLineRandom].Equals(RoadLineScriptList[i]))	 {
-								roadLineForArisedID = i;
+							if (RoadLineScriptList[nearestLineIndex].startRoadLineList[roadLineRandom].Equals(RoadLineScriptList[i]))	 {
+								startLineIndex = i;
 								break;
 							}
 						}
@@ -252,21 +252,21 @@ public class TrafficPeopleController : MonoBehaviour {
 
 			// The integer Random.Range excludes its upper bound, so every idle person can be
 			// picked.
-			int peopleIDforArdeSelected = Random.Range(0, peopleForAriseList.Count);
-			if (roadLineForArisedID < 0) {
-				peopleForAriseList [peopleIDforArdeSelected].SetCarOnRoadLine (RoadLineScriptList [roadLineWithPlayerID], null);
+			int pickedPersonIndex = Random.Range(0, peopleForAriseList.Count);
+			if (startLineIndex < 0) {
+				peopleForAriseList [pickedPersonIndex].SetCarOnRoadLine (RoadLineScriptList [nearestLineIndex], null);
 			} else 
 			{
-				peopleForAriseList [peopleIDforArdeSelected].SetCarOnRoadLine (RoadLineScriptList [roadLineForArisedID], RoadLineScriptList [roadLineWithPlayerID]);
+				peopleForAriseList [pickedPersonIndex].SetCarOnRoadLine (RoadLineScriptList [startLineIndex], RoadLineScriptList [nearestLineIndex]);
 
 			}
 
 			// Both timestamps restart now, so the six-second hold in Update counts from this
 			// arrival.
-			peopleForAriseList [peopleIDforArdeSelected].timeArise = Time.time;
-			peopleForAriseList [peopleIDforArdeSelected].timeLastInvisible = Time.time;
+			peopleForAriseList [pickedPersonIndex].timeArise = Time.time;
+			peopleForAriseList [pickedPersonIndex].timeLastInvisible = Time.time;
 
-			currentPeopleList.Add (peopleForAriseList [peopleIDforArdeSelected]);
+			currentPeopleList.Add (peopleForAriseList [pickedPersonIndex]);
 
 			peopleForAriseList.Clear();
 			timeArise = Time.time;
