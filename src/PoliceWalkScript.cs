@@ -28,7 +28,7 @@ public class PoliceWalkScript : MonoBehaviour {
 	private float distanceShoot = 15f;
 	private float speedBullet = 30f;
 	private float timeShoot;
-	private float time;
+	private float timeLastCheck;
 	private AimDistance lastAimCoordinate = new AimDistance();
 
 	void OnDisable () {
@@ -70,8 +70,8 @@ public class PoliceWalkScript : MonoBehaviour {
 			nav.Stop();
 			return;
 		}
-		if (time + 0.15f < Time.time) {
-			time = Time.time;
+		if (timeLastCheck + 0.15f < Time.time) {
+			timeLastCheck = Time.time;
 			distance = Vector3.Distance(transform.position, destinationPlayer.position);
 
 			// Hit by an aimed shot of the player

@@ -3,7 +3,6 @@
  * transforms, copying both position and rotation.
  */
 using UnityEngine;
-using UnityEngine.UI;
 
 
 public class UrbanPoliceScript : MonoBehaviour {
